@@ -1,0 +1,274 @@
+using UnityEngine;
+
+/// <summary>
+/// Combines the angle limits of the bounded variant with the ease-back-on-release of the return
+/// variant.
+/// </summary>
+public class oneAxisLookAtMouseReturnRotationWithBounding : MonoBehaviour 
+{
+	public Camera MyCamera;
+	public int mouseButtonToUse;
+	public float minAngle;
+	
+	public int axisToRotate = 3; //denotes axis to rotate: 1 = x, 2 = y, 3 = z
+	public float maxAngle = 180;
+	public float returnSpeed = 0.05f;
+	public float acceptanceAngle = 3;
+
+	private bool selected;
+	
+	private float angle;
+	private Vector3 direction;
+	private Vector3 currentMousePosition;
+	private Vector3 screenPos;
+	
+	public Vector3 startingRotation;
+	private float posAngle;
+	private float negAngle;
+	
+	private float currentAngle;
+	private float baseAngle;
+	
+	void Start()
+	{
+		MyCamera = Camera.main;
+		selected = false;
+		startingRotation = transform.eulerAngles;
+	}
+	
+	public void setRotation(Vector3 euler)
+	{
+		startingRotation = euler;
+	}
+	
+	public bool wasClicked()
+	{	
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hit;
+		
+		//need a 3D collider on the gameobject
+		if( (Physics.Raycast(ray, out hit)) && hit.collider == collider ){
+			return true;
+		}
+		
+		return false;
+	}
+	
+	void Update() 
+	{
+		//if the user clicks on the object where's there's a mouse button down, set selected = true
+		if( Input.GetMouseButtonDown(mouseButtonToUse) ){
+			if( wasClicked() ){
+				if(!selected){
+					selected = true;
+				}
+			}
+		}
+		//set selected = false when the mouse button goes up
+		else if( selected && Input.GetMouseButtonUp(mouseButtonToUse) ) {
+			selected = false;
+		}
+
+		//update the look at rotation
+		if(selected){
+			currentMousePosition = Input.mousePosition;
+			screenPos = MyCamera.WorldToScreenPoint( transform.position );
+			screenPos.z = 0;
+			
+			direction = currentMousePosition - screenPos;
+			angle	= Vector3.Angle(Vector3.up, direction);
+			
+			if(currentMousePosition.x > screenPos.x){
+				angle = 360 - angle;
+			}
+
+			//put constraint on rotation
+			float posAngle = 0;
+			float negAngle = 0;
+			
+			// With maxAngle above minAngle the allowed range is minAngle to maxAngle; otherwise
+			// the range wraps past 0 and the forbidden band is maxAngle to minAngle.
+			if(maxAngle > minAngle){
+				if( (angle <= maxAngle) && (angle >= minAngle)){
+					//do nothing, in the acceptable range
+				}
+				else{
+					//calculate the min and max angle
+					if(angle < minAngle){
+						// Out of range, the angle snaps to the nearer limit measured around the
+						// circle. Example: min 30, max 180, angle 10 gives posAngle 20 and
+						// negAngle 190, so it becomes 30.
+						posAngle = minAngle - angle;
+						negAngle = 360-maxAngle + angle;
+					}
+					else{
+						posAngle = 360- angle + minAngle;
+						negAngle = (angle - maxAngle);
+					}
+					
+					if(posAngle < negAngle){
+						angle = minAngle;
+					}
+					else{
+						angle = maxAngle;
+					}
+				}
+			}
+			else{
+				// In the wrapped case only angles between maxAngle and minAngle are rejected, and
+				// they snap to the closer of the two.
+				if( (angle >= maxAngle) && (angle <= minAngle)){ //reverse values, because the 
+					//calculate the min and max angle
+					posAngle = minAngle - angle;
+					negAngle = angle - maxAngle;
+					
+					if(posAngle < negAngle){
+						angle = minAngle;
+					}
+					else{
+						angle = maxAngle;
+					}
+				}
+				else{
+					//do nothing, in the acceptable range
+				}
+			}
+						
+			if(axisToRotate == 1){
+				this.transform.eulerAngles = new Vector3(angle, 0, 0);
+			}
+			else if (axisToRotate == 2){
+				this.transform.eulerAngles = new Vector3(0, angle, 0);
+			}
+			else if (axisToRotate == 3){
+				this.transform.eulerAngles = new Vector3(0, 0, angle);
+			}
+			else{
+				Debug.Log("invalid value for variable: axisToRotate. Please use an int with value: 1, 2, or 3. See code line #49.");
+			}
+		}
+		
+		//update rotation back to initial rotation 
+		else{
+			if(axisToRotate == 1){ //x axis
+				if(transform.eulerAngles.x != startingRotation.x){
+					
+					// Same shortest-way return as the unbounded version; the class fields posAngle
+					// and negAngle are used here, not the locals of the follow branch.
+					currentAngle = transform.eulerAngles.x;
+					baseAngle = startingRotation.x; 
+					
+					
+					if(currentAngle < baseAngle){
+						posAngle = baseAngle - currentAngle;
+						negAngle = 360 - baseAngle + currentAngle;
+					}
+					else if (currentAngle > baseAngle){
+						posAngle = 360 - currentAngle + baseAngle;
+						negAngle = currentAngle - baseAngle;
+					}
+					else{ 
+						//currentAngle == baseAngle  (in this case, something went wrong)
+					}
+					
+					// Snap within acceptanceAngle ends the return with an exact match.
+					if(posAngle < negAngle){
+						if(posAngle <= acceptanceAngle){
+							transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+						}
+						else{
+							transform.Rotate( Vector3.right * returnSpeed * Time.deltaTime );
+						}
+					}
+					else{
+						if(negAngle <= acceptanceAngle){
+							transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+						}
+						else{
+							transform.Rotate( Vector3.right * returnSpeed * Time.deltaTime * -1);
+						}
+					}
+				}
+			}
+			
+			else if(axisToRotate == 2){ //y axis
+				if(transform.eulerAngles.y != startingRotation.y){
+					
+					currentAngle = transform.eulerAngles.y;
+					baseAngle = startingRotation.y;
+					
+					
+					if(currentAngle < baseAngle){
+						posAngle = baseAngle - currentAngle;
+						negAngle = 360 - baseAngle + currentAngle;
+					}
+					else if (currentAngle > baseAngle){
+						posAngle = 360 - currentAngle + baseAngle;
+						negAngle = currentAngle - baseAngle;
+					}
+					else{ 
+						//currentAngle == baseAngle  (in this case, something went wrong)
+					}
+					
+					if(posAngle < negAngle){
+						if(posAngle <= acceptanceAngle){
+							transform.eulerAngles = new Vector3(transform.eulerAngles.x, baseAngle, transform.eulerAngles.z);
+						}
+						else{
+							transform.Rotate( Vector3.up * returnSpeed * Time.deltaTime );
+						}
+					}
+					else{
+						if(negAngle <= acceptanceAngle){
+							transform.eulerAngles = new Vector3(transform.eulerAngles.x, baseAngle, transform.eulerAngles.z);
+						}
+						else{
+							transform.Rotate( Vector3.up * returnSpeed * Time.deltaTime * -1);
+						}
+					}
+				}
+			}
+			
+			else if(axisToRotate == 3){ //z axis
+				if(transform.eulerAngles.z != startingRotation.z){
+					
+					currentAngle = transform.eulerAngles.z;
+					baseAngle = startingRotation.z;
+					
+					
+					if(currentAngle < baseAngle){
+						posAngle = baseAngle - currentAngle;
+						negAngle = 360 - baseAngle + currentAngle;
+					}
+					else if (currentAngle > baseAngle){
+						posAngle = 360 - currentAngle + baseAngle;
+						negAngle = currentAngle - baseAngle;
+					}
+					else{ 
+						//currentAngle == baseAngle (in this case, something went wrong)
+					}
+					
+					if(posAngle < negAngle){
+						if(posAngle <= acceptanceAngle){
+							transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, baseAngle);
+						}
+						else{
+							transform.Rotate( Vector3.forward * returnSpeed * Time.deltaTime );
+						}
+					}
+					else{
+						if(negAngle <= acceptanceAngle){
+							transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, baseAngle);
+						}
+						else{
+							transform.Rotate( Vector3.forward * returnSpeed * Time.deltaTime * -1);
+						}
+					}
+				}
+			}
+			else{
+				Debug.Log("invalid value for variable: axisToRotate. Please use an int with value: 1, 2, or 3. See code line #49.");
+			}
+		}
+	}
+}
