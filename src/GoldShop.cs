@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class GoldShop : BaseMenuState
 {
-	public GoldItem[] items;
+	public ShopItem[] items;
 	public Rect startRect = new Rect(0.5f,0.2f,0.45f,0.5f);
 	public bool saveGoldAfterReset;
 	public string resetSTR ="Reset";

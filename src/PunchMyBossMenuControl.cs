@@ -143,21 +143,21 @@ public class PunchMyBossMenuControl : MonoBehaviour
 				if(PlayerPrefs.GetString("GameType")=="Boxing")
 				{
 					// Random.Range with int arguments excludes the upper bound, so indices run
-					// from 0 to MaximalSound-2. With 4 clips only indices 0 to 2 are chosen. With
-					// a single clip the range is (0,0) and index 0 is returned; with an empty
+					// from 0 to MaximalSound-1. With 4 clips indices 0 to 3 are all chosen. With
+					// a single clip the range is (0,1) and index 0 is returned; with an empty
 					// array the index throws.
-					AmbientSound.audio.clip=BoxingAmbientSoundRandom[Random.Range(0,MaximalSound-1)];
+					AmbientSound.audio.clip=BoxingAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
 				if(PlayerPrefs.GetString("GameType")=="Watering")
 				{
-					AmbientSound.audio.clip=WateringAmbientSoundRandom[Random.Range(0,MaximalSound-1)];
+					AmbientSound.audio.clip=WateringAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
 
 				if(PlayerPrefs.GetString("GameType")=="Throwing")
 				{
-					AmbientSound.audio.clip=ThrowingAmbientSoundRandom[Random.Range(0,MaximalSound-1)];
+					AmbientSound.audio.clip=ThrowingAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
 
@@ -165,17 +165,17 @@ public class PunchMyBossMenuControl : MonoBehaviour
 				// replaces the clip the first one has just started.
 				if(PlayerPrefs.GetString("GameType")=="Throwing")
 				{
-					AmbientSound.audio.clip=ThrowingAmbientSoundRandom[Random.Range(0,MaximalSound-1)];
+					AmbientSound.audio.clip=ThrowingAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
 				if(PlayerPrefs.GetString("GameType")=="Mole")
 				{
-					AmbientSound.audio.clip=MoleAmbientSoundRandom[Random.Range(0,MaximalSound-1)];
+					AmbientSound.audio.clip=MoleAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
 				if(PlayerPrefs.GetString("GameType")=="Eimer")
 				{
-					AmbientSound.audio.clip=EimerAmbientSoundRandom[Random.Range(0,MaximalSound-1)];
+					AmbientSound.audio.clip=EimerAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
 			}

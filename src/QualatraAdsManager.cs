@@ -278,7 +278,7 @@ public class QualatraAdsManager : MonoBehaviour
             float myWaitTime = Time.realtimeSinceStartup;
             // Polls once per frame for at most 7 seconds of real time. Because of the "&&", the
             // second clause never extends the wait past the first.
-            while ((!myAdsPriorityListResult.isDone && myWaitTime + 7f > Time.realtimeSinceStartup) || (myAdsPriorityListResult.state != HTTP.Request.States.Finished && myWaitTime + 2f > Time.realtimeSinceStartup && !myAdsPriorityListResult.isDone && myWaitTime + 7f > Time.realtimeSinceStartup))
+            while ((!myAdsPriorityListResult.isDone && myWaitTime + 7f > Time.realtimeSinceStartup) || (myAdsPriorityListResult.state != HTTP.RequestState.Done && myWaitTime + 2f > Time.realtimeSinceStartup && !myAdsPriorityListResult.isDone && myWaitTime + 7f > Time.realtimeSinceStartup))
             {
                 yield return new WaitForEndOfFrame();
             }

@@ -194,7 +194,7 @@ public class QualatraBanner : MonoBehaviour {
 		float myWaitTime = 0;
 		// Runs while the request is not done and less than 7 seconds of summed frame time have
 		// passed; the second clause adds no further case.
-		while ((myURL.isDone == false && myWaitTime < 7) || (myURL.state != HTTP.RequestState.Finished && myWaitTime > 2 && myURL.isDone == false && myWaitTime < 7)) {
+		while ((myURL.isDone == false && myWaitTime < 7) || (myURL.state != HTTP.RequestState.Done && myWaitTime > 2 && myURL.isDone == false && myWaitTime < 7)) {
 			yield return new WaitForEndOfFrame();
 			myWaitTime += Time.deltaTime;
 		}
@@ -371,7 +371,7 @@ public class QualatraBanner : MonoBehaviour {
 		float myWaitTime = 0;
 		// Waits up to about 5 seconds, and stops early once the request address leaves the ad host
 		// or becomes a store link.
-		while (((myURL.isDone == false && myWaitTime < 5) || (myURL.state != HTTP.RequestState.Finished && myWaitTime > 2 && myURL.isDone == false && myWaitTime < 5)) && myURL.uri.ToString().Contains(".adhost.") && !myURL.uri.ToString().Contains("market://") && !myURL.uri.ToString().Contains("itunes.apple.com")) {
+		while (((myURL.isDone == false && myWaitTime < 5) || (myURL.state != HTTP.RequestState.Done && myWaitTime > 2 && myURL.isDone == false && myWaitTime < 5)) && myURL.uri.ToString().Contains(".adhost.") && !myURL.uri.ToString().Contains("market://") && !myURL.uri.ToString().Contains("itunes.apple.com")) {
 			yield return new WaitForEndOfFrame();
 
 			myWaitTime += Time.deltaTime;

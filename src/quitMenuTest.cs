@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Diagnostics;
 
 /// <summary>
 /// Quit/resume overlay drawn with OnGUI. The PlayerPrefs key is spelled "FromEnrty" everywhere, and

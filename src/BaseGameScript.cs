@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BaseGameScript : MonoBehaviour
+{
+	public bool isPlayState()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public string getResultGameString()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BasePauseState : BaseMenuState
+{
+	public void unapuseGame()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Damagable : MonoBehaviour {
+
+	public void killSelf(){
+		throw new System.NotImplementedException();
+	}
+}

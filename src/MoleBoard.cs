@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MoleBoard : MonoBehaviour {
+
+	public bool m_gameOver;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MyChild : MonoBehaviour {
+
+	public GameObject Child;
+}

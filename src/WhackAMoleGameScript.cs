@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WhackAMoleGameScript : BaseGameScript
+{
+	public void myStart()
+	{
+		throw new System.NotImplementedException();
+	}
+}
