@@ -74,6 +74,14 @@ namespace UnityEngine
 			PendingClick = null;
 		}
 
+		// Unity starts each script's OnGUI with a fresh GUI state.
+		internal static void BeginCall()
+		{
+			matrix = Matrix4x4.identity;
+			color = Color.white;
+			enabled = true;
+		}
+
 		static Rect Record(string kind, Rect position, string text, Texture texture)
 		{
 			Vector3 min = matrix.MultiplyPoint3x4(new Vector3(position.x, position.y, 0));

@@ -19,7 +19,7 @@ namespace UnityEngine
 		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-		public override bool Equals(object o) { return this == (o as Object); }
+		public override bool Equals(object o) { return (o == null || o is Object) && this == (o as Object); }
 		public override int GetHashCode() { return GetInstanceID(); }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }

@@ -159,6 +159,11 @@ namespace UnityEngine
 				Host.ReportException(e.InnerException);
 				return null;
 			}
+			catch (ArgumentException e)
+			{
+				Host.ReportException(e);
+				return null;
+			}
 		}
 
 		internal static void Broadcast(string methodName, object value)
@@ -306,7 +311,12 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (MonoBehaviour b in Live()) if (b.m_started && b.m_live) Invoke(b, "LateUpdate", null, false);
 			GUI.BeginPass();
-			foreach (MonoBehaviour b in Live()) if (b.m_started && b.m_live) Invoke(b, "OnGUI", null, false);
+			foreach (MonoBehaviour b in Live())
+				if (b.m_started && b.m_live)
+				{
+					GUI.BeginCall();
+					Invoke(b, "OnGUI", null, false);
+				}
 			RunCoroutines(true);
 			RunDestroys();
 			if (PendingLoad != null) LoadNow((string)PendingLoad);
