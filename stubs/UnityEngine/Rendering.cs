@@ -160,6 +160,8 @@ namespace UnityEngine
 		public float farClipPlane = 1000f;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public RenderTexture targetTexture;
+		public bool orthographic;
+		public float orthographicSize = 5f;
 		float m_aspect = -1;
 
 		public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
@@ -184,24 +186,26 @@ namespace UnityEngine
 		}
 
 		float TanHalf { get { return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
+		// Half the view's height at depth z: orthographicSize for an orthographic camera.
+		float HalfHeight(float z) { return orthographic ? orthographicSize : TanHalf * z; }
 
 		// Camera space: x right, y up, z forward, at depth z from the camera.
 		Vector3 ScreenToCamera(Vector3 p)
 		{
 			float nx = p.x / pixelWidth * 2f - 1f, ny = p.y / pixelHeight * 2f - 1f;
-			return new Vector3(nx * TanHalf * aspect * p.z, ny * TanHalf * p.z, p.z);
+			return new Vector3(nx * HalfHeight(p.z) * aspect, ny * HalfHeight(p.z), p.z);
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.rotation * ScreenToCamera(position); }
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			return new Ray(near, near - transform.position);
+			return new Ray(near, orthographic ? transform.forward : near - transform.position);
 		}
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
 			float z = local.z;
-			return new Vector3((local.x / (z * TanHalf * aspect) + 1f) * 0.5f * pixelWidth, (local.y / (z * TanHalf) + 1f) * 0.5f * pixelHeight, z);
+			return new Vector3((local.x / (HalfHeight(z) * aspect) + 1f) * 0.5f * pixelWidth, (local.y / HalfHeight(z) + 1f) * 0.5f * pixelHeight, z);
 		}
 	}
 
