@@ -52,7 +52,7 @@ public class FaceMelt : MonoBehaviour {
 	public float[] Preset8;
 	public float[] Preset9;
     public float[] Preset10;
-	public string PresetName;
+	public float[] PresetName;
 
 	public bool isOnPreset;
 	public QualatraFaceMelt WrapManager;

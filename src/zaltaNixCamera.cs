@@ -220,9 +220,8 @@ public class zaltaNixCamera : MonoBehaviour
         byte[] bytes = screenShot.EncodeToPNG();
 
         filename = ScreenShotName(resWidth, resHeight);
-        filedestination = AndroidFilePath + "/" + filename;
-        // filename already holds the full folder path from ScreenShotName, so this writes there;
-        // filedestination adds the folder a second time.
+        filedestination = filename;
+        // filename already holds the full folder path from ScreenShotName, so this writes there.
         System.IO.File.WriteAllBytes(filename, bytes);
 
         OnCapture = false;
@@ -294,6 +293,8 @@ public class zaltaNixCamera : MonoBehaviour
             UseButton.SetActive(true);
 			FirstDiscardButton.SetActive(true);
         }
+        EditMode = true;
+        ChooseMode = true;
     }
     public void EditPicture()
     {

@@ -6,7 +6,6 @@ public class EtceteraAndroid
 {
 	public static void initTTS()
 	{
-		throw new NotImplementedException();
 	}
 
 	public static void promptForPictureFromAlbum(string name)
