@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PhotoBoothTests
+{
+	static Texture2D Picture(Color color)
+	{
+		var picture = new Texture2D(4, 4);
+		picture.SetPixels(Enumerable.Repeat(color, 16).ToArray());
+		return picture;
+	}
+
+	static zaltaNixCamera Booth()
+	{
+		zaltaNixCamera booth = null;
+		Stage.Load("FaceMorpherCam", () =>
+		{
+			var wrap = Stage.Add<QualatraFaceMelt>("Wrap");
+			wrap.enabled = false;
+			wrap.SaveModeButtons = Stage.Make("WrapSave");
+			FaceMelt melt = FaceMeltTests.Face(wrap);
+			booth = Stage.Add<zaltaNixCamera>("Booth");
+			foreach (var f in typeof(zaltaNixCamera).GetFields().Where(f => f.FieldType == typeof(GameObject))) f.SetValue(booth, Stage.Make(f.Name));
+			booth.WrapPlane.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
+			booth.FilePath = Stage.Add<UILabel>("FilePath");
+			booth.FeedBackText = Stage.Add<UILabel>("FeedBack");
+			booth.Sliders = FaceMeltTests.Objects("Slider", 5);
+			booth.Handlers = FaceMeltTests.Objects("Handler", 2);
+			booth.HideObjects = FaceMeltTests.Objects("Hud", 1);
+			booth.MeltControl = melt;
+			booth.MeltScale = melt.Meltscale;
+			booth.DragHandler = melt.Meltscale.GetComponent<Drag>();
+			booth.RenderCamera = Camera.main;
+			booth.CameraMode = true;
+		});
+		Host.RegisterScene("ModeChoose", 1, () => { });
+		Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Stage.Folder);
+		Host.SetScreen(48, 64);
+		Host.SetWebCams(new WebCamDevice { name = "Back" }, new WebCamDevice { name = "Front" });
+		Host.SetWebCamPicture("Back", Picture(Color.red));
+		Host.Frame();
+		return booth;
+	}
+
+	[Fact]
+	public void TheWebcamFeedsThePlaneAndTakeDaSnapWritesTheScreenIntoStorage()
+	{
+		zaltaNixCamera booth = Booth();
+		var cam = (WebCamTexture)booth.WrapPlane.renderer.material.mainTexture;
+		Assert.True(cam.isPlaying && cam.deviceName == "Back");
+		Assert.Equal(Color.red, cam.GetPixel(0, 0));
+
+		booth.SendMessage("SetTexture");
+		Host.SetWebCamPicture("Back", Picture(Color.black));
+		Host.Frame();
+		Assert.False(cam.isPlaying);
+		Assert.Equal(Color.red, cam.GetPixel(0, 0));
+		Assert.True(booth.UseButton.activeSelf && !booth.TakeSnapShot.activeSelf);
+
+		booth.SendMessage("EditPicture");
+		Assert.True(booth.EditButtons.activeSelf && !booth.BGPlane.activeSelf && !booth.UseButton.activeSelf);
+		booth.SendMessage("MeltResult");
+		Assert.True(booth.MeltButtons.activeSelf);
+		booth.SendMessage("EditResult");
+		Assert.True(booth.TransformButtons.activeSelf && !booth.MeltButtons.activeSelf);
+		booth.SendMessage("MoveResult");
+		Assert.Equal(new[] { true, true, false, false, false }, booth.Sliders.Select(s => s.activeSelf));
+		booth.SendMessage("EditMoveResult");
+		Assert.True(booth.Handlers[0].activeSelf && booth.DragHandler.enabled && !booth.Sliders[0].activeSelf);
+		booth.SendMessage("SocialResult");
+		Assert.True(booth.SaveModeButtons.activeSelf && !booth.TransformButtons.activeSelf && !booth.Handlers[0].activeSelf);
+
+		booth.SendMessage("TakeDaSnap");
+		Host.RunFor(2.1f);
+		string file = Directory.GetFiles(System.IO.Path.Combine(Stage.Folder, zaltaNixCamera.AppName)).Single();
+		var png = new Texture2D(1, 1);
+		Assert.True(png.LoadImage(File.ReadAllBytes(file)));
+		Assert.Equal((48, 64), (png.width, png.height));
+		Assert.Contains(file, com.kauf.util.Storage.Scanned);
+		Assert.False(cam.isPlaying);
+		Assert.Equal("ModeChoose", Application.loadedLevelName);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ChangeModeLeavesTheBoothAndTheModeLoaderSetsTheInputType()
+	{
+		zaltaNixCamera booth = Booth();
+		booth.SendMessage("ChangeMode");
+		Host.Frame();
+		Assert.Equal("ModeChoose", Application.loadedLevelName);
+
+		WebcamTest screen = null;
+		Stage.Load("ModeChoose", () =>
+		{
+			Stage.Add<CamModeLoader>("Loader");
+			screen = Stage.Add<WebcamTest>("Screen");
+			screen.gameObject.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
+		});
+		Host.RegisterScene("Wack_MyBoss_Box_Camera_Office", 1, () => { });
+		Host.SetWebCams(new WebCamDevice { name = "Back" }, new WebCamDevice { name = "Front" });
+		Host.Frame();
+		var cam = (WebCamTexture)screen.renderer.material.mainTexture;
+		Assert.True(cam.isPlaying && cam.deviceName == "Back");
+		GameObject.Find("Loader").SendMessage("LibaryModeNormal");
+		Host.Frame();
+		Assert.Equal("LibaryInput", PlayerPrefs.GetString("InputType"));
+		Assert.Equal("Wack_MyBoss_Box_Camera_Office", Application.loadedLevelName);
+	}
+}
