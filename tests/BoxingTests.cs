@@ -3,37 +3,47 @@ using Xunit;
 
 public class BoxingTests
 {
-	static ScoreHandler ScoreScene()
+	[Fact]
+	public void GlovePunchesScoreAndTheEleventhChainedHitTurnsOnTheMultiplier()
 	{
-		ScoreHandler score = null;
-		Stage.Load("WrakMaster", () =>
-		{
-			score = Stage.Add<ScoreHandler>("ScoreHandler");
-			score.gameObject.tag = "ScoreHandler";
-			score.ScoreDisplay = Stage.Add<UILabel>("ScoreLabel");
-			score.KnockOutStars = Stage.Make("KnockOutStars");
-			score.MultiplierTime = 2f;
-			score.HitSounds = new[] { Stage.Clip("GUI_1") };
-			score.HitVoiceEnglish = new[] { Stage.Clip("Nice") };
-			score.Voice = score.gameObject.AddComponent<AudioSource>();
-			score.PunchSounds = Stage.Add<AudioSource>("Punch");
-		});
-		return score;
+		OfficeStage.Load("Home");
+		OfficeStage.StartBoxing();
+		OfficeStage.Punch(Office.GloveLeft);
+		Assert.Equal("10 PTS.", Office.Score.ScoreDisplay.text);
+		Assert.True(Office.Head.AnimationToControl.IsPlaying("HeadPointEffect"));
+		Assert.True(Office.Head.HitPlayer.isPlaying);
+		Assert.NotNull(GameObject.Find("HitPoof(Clone)"));
+		Assert.NotNull(GameObject.Find("HitStars(Clone)"));
+		AudioSource glove = Office.GloveLeft.audio;
+		Assert.True(glove.isPlaying);
+		Assert.Contains(glove.clip, Office.GloveLeft.GetComponent<HitControler>().BoxSounds);
+
+		OfficeStage.Punch(Office.GloveRight);
+		Assert.True(Office.GloveRight.audio.isPlaying);
+		Assert.Equal("10 PTS.", Office.Score.ScoreDisplay.text);
+
+		for (int i = 0; i < 10; i++) OfficeStage.Punch(Office.GloveLeft);
+		Assert.Equal(2, Office.Score.Multliplier);
+		Assert.True(Office.Score.KnockOutStars.activeSelf);
+		Vector3 up = Office.Score.KnockOutStars.transform.up;
+		Host.RunFor(1f);
+		Assert.Equal(90f, Vector3.Angle(up, Office.Score.KnockOutStars.transform.up), 0);
+		OfficeStage.Punch(Office.GloveLeft);
+		Assert.Equal("130 PTS.", Office.Score.ScoreDisplay.text);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
-	public void MultiplierTurnsOnAfterMoreThanTenChainedHits()
+	public void APauseLongerThanMultiplierTimeResetsTheCombo()
 	{
-		ScoreHandler score = ScoreScene();
-		for (int i = 0; i < 11; i++)
-		{
-			Host.Frame();
-			Assert.Equal(1, score.Multliplier);
-			score.PlayerHasHit();
-		}
-		Host.Frame();
-		Assert.Equal(2, score.Multliplier);
-		Assert.True(score.KnockOutStars.activeSelf);
-		Assert.Equal("0 PTS.", score.ScoreDisplay.text);
+		OfficeStage.Load("Home");
+		OfficeStage.StartBoxing();
+		for (int i = 0; i < 11; i++) OfficeStage.Punch(Office.GloveLeft);
+		Assert.Equal(2, Office.Score.Multliplier);
+		Host.RunFor(2.1f);
+		Assert.Equal(1, Office.Score.Multliplier);
+		Assert.False(Office.Score.KnockOutStars.activeSelf);
+		OfficeStage.Punch(Office.GloveLeft);
+		Assert.Equal(120, Office.Score.Score);
 	}
 }

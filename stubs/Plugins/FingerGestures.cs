@@ -16,9 +16,12 @@ public class TwistRecognizer : MonoBehaviour
 public class TBPinchToScale : MonoBehaviour
 {
 	public Vector3 scaleWeights = Vector3.one;
+	// The scale a pinch starts from.
+	public Vector3 baseScale = Vector3.one;
 
+	// Takes the object's present scale as the one pinches start from.
 	public void SetBaseScale()
 	{
-		throw new System.NotImplementedException();
+		baseScale = transform.localScale;
 	}
 }
