@@ -2,6 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 namespace JalbeNor{
+	/// <summary>
+	/// The level manager page: its group pages, and the level page of the group picked.
+	/// </summary>
 	public class LevelManager : MonoBehaviour {
 
 		public static LevelManager instance;
@@ -10,8 +13,16 @@ namespace JalbeNor{
 		public int countPages;
 		public List<GameObject> groupPages = new List<GameObject>();
 
+		void Awake(){
+			instance = this;
+		}
+
+		// Shows the group pages and hides the level page, or the other way round.
 		public void EnableGroupShowing(bool show){
-			throw new System.NotImplementedException();
+			foreach (GameObject page in groupPages){
+				page.SetActive(show);
+			}
+			levelPage.SetActive(!show);
 		}
 	}
 }
