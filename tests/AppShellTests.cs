@@ -207,6 +207,7 @@ public class AppShellTests
 		Back(0.6f);
 		Assert.True(Shown("Quit Menu"));
 		Assert.Equal(1, PlayerPrefs.GetInt("FromEnrty"));
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
@@ -219,6 +220,13 @@ public class AppShellTests
 		Host.SetScreen(480, 800);
 		Tap(240, 600);
 		Assert.False(Host.HasQuit);
+		Host.Frame();
+		Assert.True(Host.HasQuit);
+		Assert.Equal(99, PlayerPrefs.GetInt("FromEnrty"));
+		Assert.Empty(Host.Exceptions);
+		// The entry page as the first scene: back with FromEnrty 1 quits from the quit menu itself.
+		Stage.Load("Entry", () => { PlayerPrefs.SetInt("FromEnrty", 1); QuitMenu(); });
+		Back();
 		Host.Frame();
 		Assert.True(Host.HasQuit);
 		Assert.Equal(99, PlayerPrefs.GetInt("FromEnrty"));
@@ -321,6 +329,7 @@ public class AppShellTests
 		Host.Frame();
 		Assert.Equal(new Vector2(1280, 720), new Vector2(Screen.width, Screen.height));
 		Assert.False(Shown("Check"));
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
