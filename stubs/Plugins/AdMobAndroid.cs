@@ -1,4 +1,7 @@
-// Stand-in for the AdMob Android plug-in (prime31): banners and interstitials with their manager's events.
+// Stand-in for the AdMob Android plug-in (prime31): banners and interstitials with their manager's
+// events. A plain stand-in: the banner is kept as state (publisher id, format, placement, hidden) for
+// whoever runs the app to read; an interstitial is received as soon as it is requested, and showing
+// it goes through AdScreen (the app pauses and resumes) with the manager's events.
 using System;
 using UnityEngine;
 
@@ -18,29 +21,39 @@ public enum AdMobAdPlacement
 
 public class AdMobAndroid
 {
+	public static string publisherId;
+	public static AdMobAndroidAd? banner;
+	public static AdMobAdPlacement placement;
+	public static bool bannerHidden;
+	static bool s_interstitialReady;
+
 	public static void init(string publisherId)
 	{
-		throw new NotImplementedException();
+		AdMobAndroid.publisherId = publisherId;
 	}
 
 	public static void createBanner(AdMobAndroidAd type, AdMobAdPlacement placement)
 	{
-		throw new NotImplementedException();
+		banner = type;
+		AdMobAndroid.placement = placement;
 	}
 
 	public static void hideBanner(bool shouldHide)
 	{
-		throw new NotImplementedException();
+		bannerHidden = shouldHide;
 	}
 
 	public static void requestInterstital(string publisherId)
 	{
-		throw new NotImplementedException();
+		s_interstitialReady = true;
+		AdMobAndroidManager.Raise("received");
 	}
 
 	public static void displayInterstital()
 	{
-		throw new NotImplementedException();
+		if (!s_interstitialReady) return;
+		s_interstitialReady = false;
+		AdScreen.Show(0f, () => AdMobAndroidManager.Raise("presenting"), () => AdMobAndroidManager.Raise("dismissing"));
 	}
 }
 
@@ -51,4 +64,10 @@ public class AdMobAndroidManager : MonoBehaviour
 	public static event Action interstitialPresentingScreenEvent;
 	public static event Action interstitialDismissingScreenEvent;
 	public static event Action interstitialLeavingApplicationEvent;
+
+	internal static void Raise(string what)
+	{
+		Action e = what == "received" ? interstitialReceivedAdEvent : what == "presenting" ? interstitialPresentingScreenEvent : interstitialDismissingScreenEvent;
+		if (e != null) e();
+	}
 }

@@ -1,4 +1,6 @@
 // Stand-in for the video ad networks' Unity plug-ins: Applifier Impact, AdColony, Vungle and Viewster.
+// Plain stand-ins: a network has an ad once it is initialised, and showing one goes through AdScreen
+// (the app pauses, resumes) and calls the network's callbacks.
 using System;
 using UnityEngine;
 
@@ -6,39 +8,25 @@ public class ApplifierImpactMobile : MonoBehaviour
 {
 	public string gameId;
 
+	static Action s_close, s_open, s_started;
+	static Action<string, bool> s_completed;
+
+	// Initialised when the Impact component is in the scene with its game id: campaigns are available.
 	public static void setCampaignsAvailableDelegate(Action handler)
 	{
-		throw new NotImplementedException();
+		var impact = FindObjectOfType(typeof(ApplifierImpactMobile)) as ApplifierImpactMobile;
+		if (impact != null && !string.IsNullOrEmpty(impact.gameId)) handler();
 	}
 
-	public static void setCloseDelegate(Action handler)
-	{
-		throw new NotImplementedException();
-	}
-
-	public static void setOpenDelegate(Action handler)
-	{
-		throw new NotImplementedException();
-	}
-
-	public static void setCampaignsFetchFailedDelegate(Action handler)
-	{
-		throw new NotImplementedException();
-	}
-
-	public static void setVideoCompletedDelegate(Action<string, bool> handler)
-	{
-		throw new NotImplementedException();
-	}
-
-	public static void setVideoStartedDelegate(Action handler)
-	{
-		throw new NotImplementedException();
-	}
+	public static void setCloseDelegate(Action handler) { s_close = handler; }
+	public static void setOpenDelegate(Action handler) { s_open = handler; }
+	public static void setCampaignsFetchFailedDelegate(Action handler) { }
+	public static void setVideoCompletedDelegate(Action<string, bool> handler) { s_completed = handler; }
+	public static void setVideoStartedDelegate(Action handler) { s_started = handler; }
 
 	public static void showImpact()
 	{
-		throw new NotImplementedException();
+		AdScreen.Show(0f, () => { s_open?.Invoke(); s_started?.Invoke(); }, () => { s_completed?.Invoke("", false); s_close?.Invoke(); });
 	}
 }
 
@@ -48,19 +36,21 @@ public class AdColony
 
 	public static VideoStartedDelegate OnVideoStarted;
 
+	static string[] s_zones = new string[0];
+
 	public static void Configure(string appVersion, string appId, params string[] zoneIds)
 	{
-		throw new NotImplementedException();
+		s_zones = zoneIds;
 	}
 
 	public static bool IsVideoAvailable(string zoneId)
 	{
-		throw new NotImplementedException();
+		return Array.IndexOf(s_zones, zoneId) >= 0;
 	}
 
 	public static void ShowVideoAd()
 	{
-		throw new NotImplementedException();
+		AdScreen.Show(0f, () => { if (OnVideoStarted != null) OnVideoStarted(); }, null);
 	}
 }
 
@@ -72,24 +62,26 @@ public class VungleWarpper
 		GENDER_FEMALE
 	}
 
+	string m_appId;
+
 	public void init(string appId)
 	{
-		throw new NotImplementedException();
+		m_appId = appId;
 	}
 
 	public void init(string appId, int age, Gender gender)
 	{
-		throw new NotImplementedException();
+		m_appId = appId;
 	}
 
 	public bool isVideoAvailable()
 	{
-		throw new NotImplementedException();
+		return m_appId != null;
 	}
 
 	public void displayAdvert()
 	{
-		throw new NotImplementedException();
+		AdScreen.Show(0f, null, null);
 	}
 }
 
@@ -101,6 +93,6 @@ public class ViewsterAdPlayer : MonoBehaviour
 
 	public void ShowAd()
 	{
-		throw new NotImplementedException();
+		AdScreen.Show(0f, () => { if (AdStarted != null) AdStarted(); }, () => { if (AdCompleted != null) AdCompleted(); });
 	}
 }

@@ -68,8 +68,8 @@ namespace UnityEngine
 
 		internal static void BeginPass()
 		{
-			LastPass = s_drawing;
 			s_drawing = new List<Drawn>();
+			LastPass = s_drawing;
 			s_click = PendingClick;
 			PendingClick = null;
 		}

@@ -292,6 +292,7 @@ namespace UnityEngine
 			Application.loadedLevel = s_sceneNames.Where(p => p.Value == name).Select(p => p.Key).DefaultIfEmpty(-1).First();
 			Time.timeSinceLevelLoad = 0;
 			using (DeferAwake()) s_scenesByName[name]();
+			RunDestroys();   // an object that destroys itself in Awake is gone before any Start
 			if (PendingOperation != null) { PendingOperation.isDone = true; PendingOperation = null; }
 		}
 
