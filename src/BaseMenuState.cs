@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// One menu state; only the state that is on draws its GUI.
+/// </summary>
 public class BaseMenuState : MonoBehaviour
 {
 	public int m_stateID;
@@ -12,6 +15,14 @@ public class BaseMenuState : MonoBehaviour
 
 	public virtual void OnDisable()
 	{
+	}
+
+	void OnGUI()
+	{
+		if(m_on)
+		{
+			onGUI();
+		}
 	}
 
 	public virtual void onGUI()

@@ -4,6 +4,6 @@ public class BasePauseState : BaseMenuState
 {
 	public void unapuseGame()
 	{
-		throw new System.NotImplementedException();
+		BaseGameManager.pauseGame(false);
 	}
 }

@@ -32,12 +32,11 @@ public class EimerControl : MonoBehaviour {
 	}
 	public void ResetEimer()
 	{
-		// EimerSpawned is not decremented here, so later spawns still try to destroy a tagged
-		// bucket.
 		if(EimerSpawned > 0)
 		{
 			GameObject EimerToDestroy = GameObject.FindGameObjectWithTag("Eimer"); 
 			Destroy(EimerToDestroy.gameObject);
+			EimerSpawned = 0;
 		}
 	}
 }
