@@ -1,5 +1,9 @@
 using UnityEngine;
 
+/// <summary>
+/// The game kit's static hub: game start, pause, points, the player's health and the boss; it raises
+/// the game over, enemy spawn and enemy death events.
+/// </summary>
 public class BaseGameManager : MonoBehaviour {
 
 	public delegate void OnGameOver(bool vic);
@@ -12,13 +16,18 @@ public class BaseGameManager : MonoBehaviour {
 
 	public static bool m_playing;
 	public static bool m_paused;
+	public static int m_points;
+	public static float m_playerHealth = 100f;
+	public static GameObject m_boss;
 
-	// Starts a game unless one is running: time runs again.
+	// Starts a game unless one is running: points and health start over and time runs.
 	public static void startGame(){
 		if(m_playing){
 			return;
 		}
 		m_playing = true;
+		m_points = 0;
+		m_playerHealth = 100f;
 		pauseGame(false);
 	}
 
@@ -33,18 +42,46 @@ public class BaseGameManager : MonoBehaviour {
 	}
 
 	public static void addPoints(int points){
-		throw new System.NotImplementedException();
+		m_points += points;
 	}
 
+	// The game is lost when the player's health runs out.
 	public static void damagePlayer(float damage){
-		throw new System.NotImplementedException();
+		m_playerHealth -= damage;
+		if(m_playerHealth <= 0f){
+			gameOver(false);
+		}
 	}
 
 	public static void spawnBoss(GameObject boss){
-		throw new System.NotImplementedException();
+		m_boss = boss;
 	}
 
+	// The game is won when the boss dies.
 	public static void bossDie(GameObject boss){
-		throw new System.NotImplementedException();
+		if(boss == m_boss){
+			m_boss = null;
+			gameOver(true);
+		}
+	}
+
+	public static void gameOver(bool vic){
+		m_playing = false;
+		if(onGameOver != null){
+			onGameOver(vic);
+		}
+	}
+
+	public static void enemySpawned(){
+		if(onEnemySpawn != null){
+			onEnemySpawn();
+		}
+	}
+
+	public static void enemyDied(int points){
+		addPoints(points);
+		if(onEnemyDeath != null){
+			onEnemyDeath(points);
+		}
 	}
 }

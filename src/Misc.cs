@@ -4,21 +4,25 @@ public class Misc
 {
 	public static int getGold()
 	{
-		throw new System.NotImplementedException();
+		return PlayerPrefs.GetInt("Gold");
 	}
 
 	public static void setGold(int gold)
 	{
-		throw new System.NotImplementedException();
+		PlayerPrefs.SetInt("Gold", gold);
 	}
 
 	public static bool isMobilePlatform()
 	{
-		throw new System.NotImplementedException();
+		return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
 	}
 
+	// Places a copy of the prefab, an effect, and removes it after time seconds.
 	public static void createAndDestroyGameObject(GameObject prefab, Vector3 pos, float time)
 	{
-		throw new System.NotImplementedException();
+		if(prefab)
+		{
+			Object.Destroy(Object.Instantiate(prefab, pos, Quaternion.identity), time);
+		}
 	}
 }

@@ -77,9 +77,14 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+		// As in Unity, the array is of the type asked for, so a caller may cast it to that array type.
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			return PlayerLoop.LiveObjects(false).Where(o => type.IsInstanceOfType(o)).ToArray();
+			Object[] found = PlayerLoop.LiveObjects(false).Where(o => type.IsInstanceOfType(o)).ToArray();
+			if (!typeof(Object).IsAssignableFrom(type)) return found;
+			Array typed = Array.CreateInstance(type, found.Length);
+			Array.Copy(found, typed, found.Length);
+			return (Object[])typed;
 		}
 	}
 
