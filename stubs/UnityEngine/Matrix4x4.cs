@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Matrix4x4, with Unity's meaning (m<row><column>, column vectors:
-// M * p transforms p, so A * B applies B first; TRS scales, then rotates, then translates;
-// Perspective is OpenGL's, looking down -z with clip z in [-1, 1]).
+// M * p transforms p, so A * B applies B first; TRS scales, then rotates, then translates).
 using System;
 
 namespace UnityEngine
@@ -69,7 +68,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
 		public static Matrix4x4 identity
 		{
 			get
@@ -80,8 +78,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector4 GetRow(int i) { return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]); }
-		public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
@@ -94,24 +90,6 @@ namespace UnityEngine
 			m.m10 = (xy + wz) * s.x; m.m11 = (1f - (xx + zz)) * s.y; m.m12 = (yz - wx) * s.z; m.m13 = pos.y;
 			m.m20 = (xz - wy) * s.x; m.m21 = (yz + wx) * s.y; m.m22 = (1f - (xx + yy)) * s.z; m.m23 = pos.z;
 			m.m33 = 1f;
-			return m;
-		}
-		public static Matrix4x4 Scale(Vector3 v)
-		{
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = v.x; m.m11 = v.y; m.m22 = v.z; m.m33 = 1f;
-			return m;
-		}
-		public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
-		{
-			double cot = 1.0 / Math.Tan(fov * Math.PI / 360.0);
-			double dz = zNear - zFar;
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = (float)(cot / aspect);
-			m.m11 = (float)cot;
-			m.m22 = (float)((zFar + zNear) / dz);
-			m.m23 = (float)(2.0 * zNear * zFar / dz);
-			m.m32 = -1f;
 			return m;
 		}
 
@@ -146,28 +124,12 @@ namespace UnityEngine
 			}
 		}
 
-		// Transforms a point with the projective divide by w.
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			float w = 1f / (m30 * v.x + m31 * v.y + m32 * v.z + m33);
-			return new Vector3(
-				(m00 * v.x + m01 * v.y + m02 * v.z + m03) * w,
-				(m10 * v.x + m11 * v.y + m12 * v.z + m13) * w,
-				(m20 * v.x + m21 * v.y + m22 * v.z + m23) * w);
-		}
 		public Vector3 MultiplyPoint3x4(Vector3 v)
 		{
 			return new Vector3(
 				m00 * v.x + m01 * v.y + m02 * v.z + m03,
 				m10 * v.x + m11 * v.y + m12 * v.z + m13,
 				m20 * v.x + m21 * v.y + m22 * v.z + m23);
-		}
-		public Vector3 MultiplyVector(Vector3 v)
-		{
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z,
-				m10 * v.x + m11 * v.y + m12 * v.z,
-				m20 * v.x + m21 * v.y + m22 * v.z);
 		}
 
 		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
@@ -177,14 +139,6 @@ namespace UnityEngine
 				for (int j = 0; j < 4; j++)
 					r[i, j] = lhs[i, 0] * rhs[0, j] + lhs[i, 1] * rhs[1, j] + lhs[i, 2] * rhs[2, j] + lhs[i, 3] * rhs[3, j];
 			return r;
-		}
-		public static Vector4 operator *(Matrix4x4 lhs, Vector4 v)
-		{
-			return new Vector4(
-				lhs.m00 * v.x + lhs.m01 * v.y + lhs.m02 * v.z + lhs.m03 * v.w,
-				lhs.m10 * v.x + lhs.m11 * v.y + lhs.m12 * v.z + lhs.m13 * v.w,
-				lhs.m20 * v.x + lhs.m21 * v.y + lhs.m22 * v.z + lhs.m23 * v.w,
-				lhs.m30 * v.x + lhs.m31 * v.y + lhs.m32 * v.z + lhs.m33 * v.w);
 		}
 	}
 }

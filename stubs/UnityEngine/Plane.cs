@@ -24,7 +24,6 @@ namespace UnityEngine
 			distance = -Vector3.Dot(normal, a);
 		}
 
-		public float GetDistanceToPoint(Vector3 inPt) { return Vector3.Dot(normal, inPt) + distance; }
 
 		// Enter is the distance along the ray to the plane; false when it is parallel or behind.
 		public bool Raycast(Ray ray, out float enter)

@@ -121,11 +121,6 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion rotation) { return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w); }
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-		// Angle in degrees between two rotations, 0 to 180.
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			return Mathf.Acos(Mathf.Min(Mathf.Abs(Dot(a, b)), 1f)) * 2f * Mathf.Rad2Deg;
-		}
 
 		// Normalized linear blend along the shorter way, t clamped to [0, 1].
 		public static Quaternion Lerp(Quaternion from, Quaternion to, float t)
