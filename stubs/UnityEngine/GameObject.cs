@@ -19,10 +19,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null, true) { }
-		public GameObject(string name, params Type[] components) : this(name, null, true)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, Transform parent, bool active)
 		{
 			this.name = name;

@@ -37,7 +37,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			PlayerLoop.ScheduleDestroy(obj, Time.time + t);
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) PlayerLoop.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -108,14 +108,12 @@ namespace UnityEngine
 		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
-		public Collider thisCollider { get; internal set; }
 		public Collider otherCollider { get; internal set; }
 	}
 
@@ -123,9 +121,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
@@ -167,9 +162,8 @@ namespace UnityEngine
 					}
 					else
 					{
-						Vector3 relative = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
-						Send(a, "OnCollisionEnter", MakeCollision(a, b, -relative));
-						Send(b, "OnCollisionEnter", MakeCollision(b, a, relative));
+						Send(a, "OnCollisionEnter", MakeCollision(a, b));
+						Send(b, "OnCollisionEnter", MakeCollision(b, a));
 					}
 				}
 			s_touching.Clear();
@@ -183,13 +177,13 @@ namespace UnityEngine
 
 		// The contact lies on the other box's surface nearest this one, its normal pointing from the
 		// other collider towards this one, as Unity gives it to this collider's handler.
-		static Collision MakeCollision(Collider self, Collider other, Vector3 relativeVelocity)
+		static Collision MakeCollision(Collider self, Collider other)
 		{
 			Vector3 point = ClosestPoint(other, self.WorldCenter);
 			Vector3 normal = self.WorldCenter - point;
 			if (normal == Vector3.zero) normal = self.WorldCenter - other.WorldCenter;
-			var contact = new ContactPoint { point = point, normal = normal.normalized, thisCollider = self, otherCollider = other };
-			return new Collision { collider = other, relativeVelocity = relativeVelocity, contacts = new[] { contact } };
+			var contact = new ContactPoint { point = point, normal = normal.normalized, otherCollider = other };
+			return new Collision { collider = other, contacts = new[] { contact } };
 		}
 
 		static Vector3 ClosestPoint(Collider c, Vector3 p)

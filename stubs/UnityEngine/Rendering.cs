@@ -37,7 +37,6 @@ namespace UnityEngine
 			get { return m_materials.Length > 0 ? m_materials[0] : null; }
 			set { if (m_materials.Length == 0) m_materials = new Material[1]; m_materials[0] = value; }
 		}
-		public Material[] sharedMaterials { get { return m_materials; } set { m_materials = value; } }
 		// Like Unity, the first read of material or materials gives this renderer its own copies.
 		public Material material
 		{
@@ -234,13 +233,8 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[0];
-		public bool useWorldSpace = true;
-		public float startWidth, endWidth;
-		public Color startColor, endColor;
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
 
 	public class ParticleEmitter : Component
@@ -254,6 +248,5 @@ namespace UnityEngine
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-		public bool HitTest(Vector3 screenPosition) { return enabled && pixelInset.Contains(screenPosition); }
 	}
 }
