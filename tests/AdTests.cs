@@ -202,12 +202,12 @@ public class AdTests
 				banner = Banner(true, new int[0]);
 				banner.bannerActive = true;
 				banner.showTestGUIButtons = true;
-				banner.waitTimeNextReload = 1f;
 				banner.loadImage = new Texture2D(64, 64);
 				banner.backgroundTexture = new Texture2D(64, 64);
 			});
 			var icon = new Rect(160, 405, 480, 75);
-			AdWeb.Until(() => Host.GuiDrawn.Any(d => d.rect == icon));
+			// Start and the first Update each ask for the picture.
+			AdWeb.Until(() => Host.GuiDrawn.Any(d => d.rect == icon) && web.Asked(AdWeb.HouseAd).Length == 2);
 			Assert.Equal(2, web.Asked(AdWeb.HouseAd).Length);
 			Assert.Contains("app_id=7", web.Asked(AdWeb.HouseAd)[0].Body);
 
@@ -218,15 +218,16 @@ public class AdTests
 			Assert.Contains("redirect_id=houseads.pl", web.Asked(AdWeb.Redirect)[0].Body);
 			Assert.True(banner.bannerShowed);
 
-			AdWeb.Until(() => web.Asked(AdWeb.HouseAd).Length == 3);
-			Assert.Equal(3, web.Asked(AdWeb.HouseAd).Length);
-
 			Host.Click(50, 480 - 175);   // "Hide Banner"
 			Host.Frames(2);
 			Assert.DoesNotContain(Host.GuiDrawn, d => d.rect == icon);
 			Host.Click(50, 480 - 230);   // "Show Banner"
 			Host.Frames(2);
 			Assert.Contains(Host.GuiDrawn, d => d.rect == icon);
+
+			banner.waitTimeNextReload = 0f;   // the reload timer, in real time, is up
+			AdWeb.Until(() => web.Asked(AdWeb.HouseAd).Length > 2);
+			Assert.True(web.Asked(AdWeb.HouseAd).Length > 2);
 		}
 	}
 
