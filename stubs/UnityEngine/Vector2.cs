@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Vector2, with Unity's meaning (== within 1e-5, converts to and from
 // Vector3 by dropping or zeroing z).
-using System;
 
 namespace UnityEngine
 {
