@@ -48,13 +48,11 @@ namespace UnityEngine
 			while (Time.time < end && Time.timeScale > 0) PlayerLoop.Frame();
 		}
 
-		public static float FrameStep { get { return Time.step; } set { Time.step = value; } }
 		public static RuntimePlatform Platform { get { return Application.platform; } set { Application.platform = value; } }
 		public static NetworkReachability Reachability { get { return Application.internetReachability; } set { Application.internetReachability = value; } }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		// Input for the frames that follow.
-		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
 		public static void PressKey(KeyCode key) { Input.SetKey(key, true); Input.ReleaseAfterFrame.Add(key); }
 		public static void SetMouse(float x, float y) { Input.NextMousePosition = new Vector3(x, y, 0); }
 		public static void SetMouseButton(int button, bool held) { Input.SetButton(button, held); }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Time. A frame lasts a fixed step (1/60 s unless the host sets
-// another) times timeScale; realtimeSinceStartup is the real clock.
+// Stand-in for the Unity engine: Time. A frame lasts a fixed step (1/60 s) times timeScale;
+// realtimeSinceStartup is the real clock.
 using System.Diagnostics;
 
 namespace UnityEngine
@@ -7,7 +7,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		static readonly Stopwatch s_clock = Stopwatch.StartNew();
-		internal static float step = 1f / 60f;
+		const float step = 1f / 60f;
 
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
@@ -24,7 +24,6 @@ namespace UnityEngine
 			fixedDeltaTime = 0.02f;
 			timeScale = 1f;
 			frameCount = 0;
-			step = 1f / 60f;
 		}
 
 		internal static void BeginFrame()
