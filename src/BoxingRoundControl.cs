@@ -102,11 +102,12 @@ public class BoxingRoundControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Same reset as Start so a new round can run without reloading the scene; the high scores are
-	/// re-read so a record saved last round becomes the new bar.
+	/// Same reset as Start so a new round can run without reloading the scene, the score starting
+	/// over; the high scores are re-read so a record saved last round becomes the new bar.
 	/// </summary>
 	public void Replay()
 	{	
+		ScoreControl.Score = 0;
 		ScoreObj.SetActive(false);
 		RoundHasStarted = false;
 		RoundFinished = false;

@@ -33,6 +33,11 @@ public class DebugX : MonoBehaviour {
 		Debug.DrawLine(corners[1], corners[2], col);
 		Debug.DrawLine(corners[2], corners[3], col);
 		Debug.DrawLine(corners[3], corners[0], col);
+		Debug.DrawLine(corners[4], corners[5], col);
+		Debug.DrawLine(corners[5], corners[6], col);
+		Debug.DrawLine(corners[6], corners[7], col);
+		Debug.DrawLine(corners[7], corners[4], col);
+		for (int i = 0; i < 4; i++) Debug.DrawLine(corners[i], corners[i + 4], col);
 	}
 
 	public static void DrawRect(Rect rect, Color col) {

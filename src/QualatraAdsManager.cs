@@ -226,6 +226,7 @@ public class QualatraAdsManager : MonoBehaviour
                 if (Application.loadedLevelName != "VideoAd" && Application.loadedLevelName != "PrePostAd" && (showBannerInThisLevel && (Application.internetReachability == NetworkReachability.NotReachable)))
                 {
                     showHouseAdBanner = true;
+                    CreateHouseAdBanner();
                 }
             }
         }
@@ -346,14 +347,13 @@ public class QualatraAdsManager : MonoBehaviour
                     {
                         Debug.Log("priority---->>>>> " + parameterSplit[1]);
                     }
-                    // When rotating, only codes greater than activeBanner qualify. activeBanner
-                    // holds the decremented value, so after AdMob (stored as 0) code 1 still
-                    // qualifies.
+                    // When rotating, only providers after activeBanner qualify. activeBanner
+                    // holds the decremented value, so the code is decremented to compare.
                     if (showNextBannerInPriorityList)
                     {
                         // Convert.ToInt32 throws on a non-numeric code, and that ends the
                         // coroutine.
-                        if (Convert.ToInt32(parameterSplit[1]) > activeBanner)
+                        if (Convert.ToInt32(parameterSplit[1]) - 1 > activeBanner)
                         {
                             checkAds(Convert.ToInt32(parameterSplit[1]));
                         }
@@ -381,13 +381,15 @@ public class QualatraAdsManager : MonoBehaviour
             int i = 0;
             foreach (int mystring in priorityAdsProviderCodeArray)
             {
+                // As in the server list, the first provider started ends the walk.
+                if (stopCheckPriority) break;
                 if (printDebug)
                 {
                     Debug.Log("i=" + i + ")" + priorityAdsProviderCodeArray.GetValue(i));
                 }
                 if (showNextBannerInPriorityList)
                 {
-                    if (Convert.ToInt32(priorityAdsProviderCodeArray.GetValue(i)) > activeBanner)
+                    if (Convert.ToInt32(priorityAdsProviderCodeArray.GetValue(i)) - 1 > activeBanner)
                     {
                         checkAds(Convert.ToInt32(priorityAdsProviderCodeArray.GetValue(i)));
                     }

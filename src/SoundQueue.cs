@@ -34,8 +34,8 @@ public class SoundQueue : MonoBehaviour
 				audio.clip = ac;
 				audio.Play();
 			}
-			// The wait is clip length times pitch; a null entry is dropped with no wait.
-			m_waitTime = ac ? ac.length * audio.pitch : 0;
+			// The wait is clip length over pitch; a null entry is dropped with no wait.
+			m_waitTime = ac ? ac.length / audio.pitch : 0;
 			if (audioQueue!=null) audioQueue.Dequeue();
 		}
 	}

@@ -126,44 +126,48 @@ public class AdTests
 			Host.Frame();
 			Assert.Equal("market://details?id=com.example.gingerbreadrun", Host.OpenedUrls.Last());
 
+			// Back online the rotation goes on to the provider after AdMob.
 			Offline(false);
 			Host.Frames(3);
 			Assert.DoesNotContain(Host.GuiDrawn, d => d.rect == new Rect(160, 405, 480, 75));
-			Assert.True(admob.bannerActive);
-			Assert.False(AdMobAndroid.bannerHidden);
+			Assert.True(ads.QualatraBanner.activeSelf);
+			Assert.False(admob.bannerActive);
 			Assert.Single(web.Asked(AdWeb.List));
 			Assert.Empty(Host.Exceptions);
 		}
 	}
 
 	[Fact]
-	public void HtmlAnswerUsesTheFallbackListRotationStaysOnTheLastAndReconnectFetchesAgain()
+	public void StartedOfflineTheHouseBannerShowsOnlineTheFallbackListStartsOneProviderAndRotationMovesOn()
 	{
 		using (var web = new AdWeb())
 		{
 			QualatraAdsManager ads = null;
-			Stage.Load("WrakMaster", () => { Globals(); ads = Manager(new[] { 2, 1 }, new int[0], true); });
-			AdWeb.Until(() => ads.QualatraBanner.activeSelf);
-			Assert.Equal(1, ads.GetActualActiveBanner());
-			Assert.False(ads.adMobBannerAndroid.GetComponent<QualatraAdMobAndroidAdapter>().bannerActive);
-
-			// Past the last code the rotation cannot go back to -1: the list is asked again, and only
-			// the last provider qualifies.
-			Host.Click(50, 480 - 280);   // "Show Next Banner"
-			Host.Frame();
-			Assert.False(ads.QualatraBanner.activeSelf);
-			AdWeb.Until(() => ads.QualatraBanner.activeSelf);
-			Assert.Equal(1, ads.GetActualActiveBanner());
-			Assert.Equal(2, web.Asked(AdWeb.List).Length);
-
+			Stage.Load("WrakMaster", () => { Globals(); ads = Manager(new[] { 1, 2 }, new int[0], true); });
+			var admob = ads.adMobBannerAndroid.GetComponent<QualatraAdMobAndroidAdapter>();
 			Offline(true);
 			Host.Frames(2);
-			Assert.False(ads.QualatraBanner.activeSelf);
-			// Back online the list is asked again, and once more by the rotation still pending.
+			Assert.Contains(Host.GuiDrawn, d => d.rect == new Rect(160, 405, 480, 75));
+
+			// Online the list is asked (an HTML answer): of the fallback list only the first provider starts.
 			Offline(false);
-			AdWeb.Until(() => web.Asked(AdWeb.List).Length == 4 && ads.QualatraBanner.activeSelf);
-			Assert.Equal(4, web.Asked(AdWeb.List).Length);
-			Assert.True(ads.QualatraBanner.activeSelf);
+			AdWeb.Until(() => admob.bannerActive);
+			Host.Frame();
+			Assert.Equal(0, ads.GetActualActiveBanner());
+			Assert.False(ads.QualatraBanner.activeSelf);
+
+			// "Show Next Banner" stops AdMob and starts the provider after it, not AdMob again.
+			Host.Click(50, 480 - 280);
+			AdWeb.Until(() => ads.QualatraBanner.activeSelf);
+			Assert.False(admob.bannerActive);
+			Assert.Equal(1, ads.GetActualActiveBanner());
+
+			// Past the last code the rotation cannot go back to -1, so no provider qualifies.
+			Host.Click(50, 480 - 280);
+			AdWeb.Until(() => web.Asked(AdWeb.List).Length == 3);
+			Host.Frame();
+			Assert.False(ads.QualatraBanner.activeSelf || admob.bannerActive);
+			Assert.Empty(Host.Exceptions);
 		}
 	}
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,9 @@ public class CameraHelperTests
 		DebugX.DrawRect(new Rect(10, 20, 4, 6), Color.red);
 		Assert.Equal(new[] { "(14.0, 26.0, 0.0) (10.0, 26.0, 0.0)", "(10.0, 26.0, 0.0) (10.0, 20.0, 0.0)",
 			"(10.0, 20.0, 0.0) (14.0, 20.0, 0.0)", "(14.0, 20.0, 0.0) (14.0, 26.0, 0.0)" }, Host.DebugLines);
+		Host.DebugLines.Clear();
+		DebugX.DrawCube(Vector3.zero, Color.red, new Vector3(2, 2, 2));
+		Assert.Equal(12, Host.DebugLines.Distinct().Count());
 		Assert.Empty(Host.Exceptions);
 	}
 }

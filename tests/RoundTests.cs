@@ -55,6 +55,7 @@ public class RoundTests
 		Assert.False(round.ScoreObj.activeSelf);
 		Assert.True(Office.CamAnimation.DoMovment);
 		Assert.Equal(500, round.HighScoreValueBoxing);
+		Assert.Equal(0, Office.Score.Score);
 	}
 
 	[Fact]

@@ -74,6 +74,13 @@ public class SoundHelperTests
 		queue.playSoundInQueue(b, false);
 		Host.Frames(2);
 		Assert.Equal(b, c.audio.clip);
+		// A clip lasts its length over the pitch: at pitch 2 "a" (0.5 s) gives way to "b" after 0.25 s.
+		c.audio.pitch = 2;
+		queue.playSoundInQueue(a, true);
+		queue.playSoundInQueue(b, false);
+		Host.Frame();
+		Host.RunFor(0.27f);
+		Assert.Equal(b, c.audio.clip);
 		c.audio.Stop();
 
 		PlayerPrefs.SetInt("SoundsActive", 0);
