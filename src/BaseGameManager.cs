@@ -31,13 +31,13 @@ public class BaseGameManager : MonoBehaviour {
 		pauseGame(false);
 	}
 
-	// Pausing stops time and enters the pause state; unpausing lets time run again.
+	// Pausing stops time and enters the pause state; unpausing lets time run again in the play state.
 	public static void pauseGame(bool pause){
 		m_paused = pause;
 		Time.timeScale = pause ? 0f : 1f;
-		BasePauseState pauseState = (BasePauseState)FindObjectOfType(typeof(BasePauseState));
-		if(pause && pauseState){
-			MenuStateManager.enterState(pauseState.m_stateID);
+		BaseMenuState state = (BaseMenuState)FindObjectOfType(pause ? typeof(BasePauseState) : typeof(BasePlayState));
+		if(state){
+			MenuStateManager.enterState(state.m_stateID);
 		}
 	}
 
@@ -65,7 +65,11 @@ public class BaseGameManager : MonoBehaviour {
 		}
 	}
 
+	// A game ends once: game over is raised only while one is being played.
 	public static void gameOver(bool vic){
+		if(!m_playing){
+			return;
+		}
 		m_playing = false;
 		if(onGameOver != null){
 			onGameOver(vic);

@@ -49,11 +49,13 @@ public class AppShellTests
 		Host.RegisterScene("Entry", 1, None);
 		Tap(400, 100);
 		Tap(400, 300);
+		Host.Frame();
 		Assert.Equal("Entry", Application.loadedLevelName);
 		Host.SetScreen(480, 800);
 		Host.LoadScene("PreAd");
 		Tap(240, 300);
 		Tap(240, 600);
+		Host.Frame();
 		Assert.Equal("Entry", Application.loadedLevelName);
 		Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.example.talking.a3headeddragon", "market://search?q=examplepublisher" }, Host.OpenedUrls);
 	}
@@ -79,6 +81,7 @@ public class AppShellTests
 		{
 			Host.LoadScene(scene);
 			Tap(x, y);
+			Host.Frame();
 			Assert.Equal(next, Application.loadedLevelName);
 		}
 	}
@@ -148,6 +151,7 @@ public class AppShellTests
 		Assert.Equal(1, Time.timeScale);
 		Back();
 		Tap(100, 300);
+		Host.Frame();
 		Assert.Equal("PostAd", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
 	}
@@ -216,6 +220,7 @@ public class AppShellTests
 		BackKeyScenes(true);
 		Back(0.6f);
 		Tap(100, 300);
+		Host.Frame();
 		Assert.Equal("PrePostAd", Application.loadedLevelName);
 		Host.SetScreen(480, 800);
 		Tap(240, 600);
@@ -282,6 +287,14 @@ public class AppShellTests
 		Assert.NotEqual(back, symbol);
 		Host.Frame();
 		Assert.Empty(Host.GuiDrawn.Where(d => d.texture == spinner.loadImage));
+		// A page button's asynchronous load runs over the next frame: the spinner turns in it and is gone after.
+		Stage.Add<StartTest>("Start");
+		Tap(400, 50);   // "reload site"
+		Host.Frame();
+		Assert.Contains(Host.GuiDrawn, d => d.texture == spinner.loadImage);
+		Assert.Null(GameObject.Find("Start"));
+		Host.Frame();
+		Assert.DoesNotContain(Host.GuiDrawn, d => d.texture == spinner.loadImage);
 	}
 
 	[Fact]

@@ -44,16 +44,22 @@ public class GameKitTests
 	}
 
 	[Fact]
-	public void StatesSwitchAndTheResultStateShowsTheResultOnGameOver()
+	public void StatesSwitchAndTheResultStateShowsTheResultOnGameOverRaisedOnce()
 	{
 		BaseInitState init = null;
 		BaseResultState result = null;
+		GameObject boss = null;
+		int overs = 0;
+		BaseGameManager.onGameOver += vic => overs++;
 		Stage.Load("Game", () =>
 		{
 			init = State<BaseInitState>("Init", 0);
 			init.playGameStateGO = State<BasePlayState>("Play", 1).gameObject;
 			result = State<BaseResultState>("Result", 2);
 			Stage.Add<BaseGameScript>("Game");
+			boss = Stage.Make("Boss");
+			boss.AddComponent<Damagable>();
+			boss.AddComponent<BossScript>();
 		});
 		Host.Frame();
 		Assert.True(init.m_on);
@@ -67,6 +73,12 @@ public class GameKitTests
 		Host.Frame();
 		Assert.True(result.m_on);
 		Assert.False(init.playGameStateGO.GetComponent<BasePlayState>().m_on);
+		Assert.Equal("Gameover!\nYou lose!\nPoints: 30", result.str);
+		// The game is over: more hits and the boss's death raise nothing.
+		BaseGameManager.damagePlayer(10f);
+		boss.GetComponent<Damagable>().killSelf();
+		Host.Frame();
+		Assert.Equal(1, overs);
 		Assert.Equal("Gameover!\nYou lose!\nPoints: 30", result.str);
 	}
 
@@ -142,6 +154,10 @@ public class GameKitTests
 		Assert.True(pause.m_on);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.DoesNotContain("Jump", Drawn());
+		pause.unapuseGame();
+		Host.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("Jump", Drawn());
 
 		Stage.Load("Game", () => Stage.Add<MobileInput>("MobileInput"));
 		Host.Frame();
@@ -175,6 +191,7 @@ public class GameKitTests
 		SpawnCircle circle = null;
 		bool? won = null;
 		BaseGameManager.onGameOver += vic => won = vic;
+		BaseGameManager.startGame();
 		Stage.Load("Game", () =>
 		{
 			player = Body("Player", Vector3.zero, false);

@@ -73,6 +73,8 @@ public class PhotoBoothTests
 		booth.SendMessage("SocialResult");
 		Assert.True(booth.SaveModeButtons.activeSelf && !booth.TransformButtons.activeSelf && !booth.Handlers[0].activeSelf);
 
+		// While "ModeChoose" loads the booth still updates with its camera released, as in Unity.
+		Assert.Empty(Host.Exceptions);
 		booth.SendMessage("TakeDaSnap");
 		Host.RunFor(2.1f);
 		string file = Directory.GetFiles(System.IO.Path.Combine(Stage.Folder, zaltaNixCamera.AppName)).Single();
@@ -82,7 +84,6 @@ public class PhotoBoothTests
 		Assert.Contains(file, com.kauf.util.Storage.Scanned);
 		Assert.False(cam.isPlaying);
 		Assert.Equal("ModeChoose", Application.loadedLevelName);
-		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]

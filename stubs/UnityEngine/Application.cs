@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Application. The host sets the platform, the connectivity and the
-// folders; level loads happen at the end of the frame from the scenes the host registered; opened
+// folders; level loads happen at the end of the frame (an asynchronous one at the end of the next
+// frame, isLoadingLevel until then) from the scenes the host registered; opened
 // addresses are kept for the host to read.
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +31,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(int index) { return LoadAsync(index); }
 		static AsyncOperation LoadAsync(object level)
 		{
-			PlayerLoop.RequestLoad(level);
+			PlayerLoop.RequestLoad(level, true);
 			var op = new AsyncOperation();
 			if (PlayerLoop.PendingLoad == null) op.isDone = true;
 			else PlayerLoop.PendingOperation = op;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player loop. One Frame() runs Start, FixedUpdate with the physics
 // step, Update, coroutines, LateUpdate, one OnGUI pass, end-of-frame coroutines, destroys and a
-// pending level load, calling the scripts' messages (private ones too) by name as Unity does.
+// pending level load (an asynchronous one at the end of the next frame), calling the scripts' messages (private ones too) by name as Unity does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace UnityEngine
 		static readonly List<Component> s_pendingWake = new List<Component>();
 		static readonly Dictionary<string, Action> s_scenesByName = new Dictionary<string, Action>();
 		static readonly Dictionary<int, string> s_sceneNames = new Dictionary<int, string>();
-		static int s_defer;
+		static int s_defer, s_loadFrame;
 		static float s_fixedTime;
 		internal static object PendingLoad;
 		internal static AsyncOperation PendingOperation;
@@ -272,7 +272,7 @@ namespace UnityEngine
 			s_sceneNames[index] = name;
 		}
 
-		internal static void RequestLoad(object level)
+		internal static void RequestLoad(object level, bool async = false)
 		{
 			string name = level is int i ? (s_sceneNames.TryGetValue(i, out string n) ? n : null) : (string)level;
 			if (name == null || !s_scenesByName.ContainsKey(name))
@@ -280,6 +280,7 @@ namespace UnityEngine
 				Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
+			if (PendingLoad == null) s_loadFrame = Time.frameCount + (async ? 1 : 0);
 			PendingLoad = name;
 		}
 
@@ -320,7 +321,7 @@ namespace UnityEngine
 				}
 			RunCoroutines(true);
 			RunDestroys();
-			if (PendingLoad != null) LoadNow((string)PendingLoad);
+			if (PendingLoad != null && Time.frameCount >= s_loadFrame) LoadNow((string)PendingLoad);
 			Input.EndFrame();
 		}
 
