@@ -1,5 +1,6 @@
 // Stand-in for the UnityHTTP library's Request and Response (its RequestState is in src/HTTP): a GET or
-// a form POST over HttpClient (which honours the standard proxy setting), sent on a worker thread.
+// a form POST over HttpClient (which honours the standard proxy setting, as it stands when Send is
+// called), sent on a worker thread.
 // Redirects are followed by hand, so uri always holds the address reached so far; a redirect to a
 // non-http address such as market:// ends the request there.
 using System;
@@ -34,14 +35,15 @@ namespace HTTP
 
 		public void Send()
 		{
-			Task.Run(Run);
+			var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, Proxy = HttpClient.DefaultProxy }) { Timeout = TimeSpan.FromSeconds(30) };
+			Task.Run(() => Run(client));
 		}
 
-		async Task Run()
+		async Task Run(HttpClient client)
 		{
 			try
 			{
-				using (var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(30) })
+				using (client)
 				{
 					string method = m_method;
 					for (int hops = 0; ; hops++)
