@@ -1,6 +1,7 @@
 // The host's part for the office scene "WrakMaster": registers the scene, sets the editor platform,
 // loads it with GameType "Nix" and plays it from commands on standard input, one a line:
 //   frames N | send OBJECT METHOD [ARG] | click X Y | key NAME | move OBJECT X Y Z
+//   drag X Y (the pointer moves there) | press (the left button held down) | release | platform NAME
 // It prints what the game logs, each label's text as it changes, and at the end the saved high scores.
 using System;
 using System.Collections.Generic;
@@ -48,6 +49,18 @@ static class Program
 				break;
 			case "key":
 				Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
+				break;
+			case "press":
+				Host.SetMouseButton(0, true);
+				break;
+			case "drag":
+				Host.SetMouse(Number(w[1]), Number(w[2]));
+				break;
+			case "release":
+				Host.SetMouseButton(0, false);
+				break;
+			case "platform":
+				Host.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1], true);
 				break;
 			case "move":
 				Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));

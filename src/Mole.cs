@@ -15,14 +15,17 @@ public class Mole : MonoBehaviour {
 		m_downPos = transform.localPosition;
 	}
 
+	// Only a mole that is up can be tapped: its collider is off while it is down.
 	public void popUp(){
 		isUp = true;
+		collider.enabled = true;
 		m_timeLeft = upTime;
 		transform.localPosition = m_downPos + Vector3.up * popHeight;
 	}
 
 	public void goDown(){
 		isUp = false;
+		collider.enabled = false;
 		transform.localPosition = m_downPos;
 	}
 

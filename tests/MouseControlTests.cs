@@ -109,6 +109,7 @@ public class MouseControlTests
 		Host.Frames(5);
 		Assert.Equal(10f, Z(one), 0.01f);
 
+		Mouse(4, 0);   // the pointer comes to the knob before the press, so its move turns nothing
 		Drag(4, 0, 0, 0);
 		for (int i = 0; i < 6; i++) { Host.SetAxis("Mouse X", 1); Host.Frame(); }
 		Assert.Equal(350f, two.transform.eulerAngles.y, 0.1f);

@@ -24,6 +24,13 @@ static class OfficeStage
 		Host.RunFor(6.1f);
 	}
 
+	// From the office: a mini-game's menu button, the camera ride and the countdown, until the round runs.
+	public static void Start(string game)
+	{
+		Office.Menu.SendMessage("StartGame" + game);
+		for (int i = 0; i < 600 && !Office.Round.RoundIsRunning; i++) Host.Frame();
+	}
+
 	// The glove goes into the boss's head and back.
 	public static void Punch(GameObject glove)
 	{

@@ -13,23 +13,26 @@ public class PhotoBoothTests
 		return picture;
 	}
 
+	static GameObject[] Objects(string name, int count) { return Enumerable.Range(0, count).Select(i => Stage.Make(name + i)).ToArray(); }
+
+	// The booth with the office's melt editor, its own wrapper off, and a main camera.
 	static zaltaNixCamera Booth()
 	{
 		zaltaNixCamera booth = null;
 		Stage.Load("FaceMorpherCam", () =>
 		{
-			var wrap = Stage.Add<QualatraFaceMelt>("Wrap");
-			wrap.enabled = false;
-			wrap.SaveModeButtons = Stage.Make("WrapSave");
-			FaceMelt melt = FaceMeltTests.Face(wrap);
+			Stage.Add<Camera>("Camera").tag = "MainCamera";
+			Office.MeltEditor(Stage.Make("MeltHolder"), new Material(Shader.Find("Diffuse")));
+			Office.MeltWrap.enabled = false;
+			FaceMelt melt = Office.Melt;
 			booth = Stage.Add<zaltaNixCamera>("Booth");
 			foreach (var f in typeof(zaltaNixCamera).GetFields().Where(f => f.FieldType == typeof(GameObject))) f.SetValue(booth, Stage.Make(f.Name));
 			booth.WrapPlane.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
 			booth.FilePath = Stage.Add<UILabel>("FilePath");
 			booth.FeedBackText = Stage.Add<UILabel>("FeedBack");
-			booth.Sliders = FaceMeltTests.Objects("Slider", 5);
-			booth.Handlers = FaceMeltTests.Objects("Handler", 2);
-			booth.HideObjects = FaceMeltTests.Objects("Hud", 1);
+			booth.Sliders = Objects("Slider", 5);
+			booth.Handlers = Objects("Handler", 2);
+			booth.HideObjects = Objects("Hud", 1);
 			booth.MeltControl = melt;
 			booth.MeltScale = melt.Meltscale;
 			booth.DragHandler = melt.Meltscale.GetComponent<Drag>();

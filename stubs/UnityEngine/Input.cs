@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Input. The host sets the keys, mouse, touches and mouse axes for
 // the next frame; a key or button is "down" in the frame it becomes held and "up" in the frame it
-// is let go.
+// is let go. Unless the host sets them, the "Mouse X" and "Mouse Y" axes follow the pointer's
+// movement since the last frame, a tenth of the pixels moved, as Unity's default axes do.
 using System;
 using System.Collections.Generic;
 
@@ -86,6 +87,8 @@ namespace UnityEngine
 			Array.Copy(s_buttons, s_prevButtons, 3);
 			Array.Copy(s_nextButtons, s_buttons, 3);
 			s_axes.Clear();
+			s_axes["Mouse X"] = (NextMousePosition.x - mousePosition.x) * 0.1f;
+			s_axes["Mouse Y"] = (NextMousePosition.y - mousePosition.y) * 0.1f;
 			foreach (var a in s_nextAxes) s_axes[a.Key] = a.Value;
 			s_nextAxes.Clear();
 			s_touches = NextTouches;
