@@ -60,6 +60,8 @@ public class MenuTests
 		Host.Platform = RuntimePlatform.WindowsEditor;
 		Office.Face.SendMessage("SetSample2");
 		Host.RunFor(1.1f);
+		Texture face = Office.FaceHolder.renderer.sharedMaterial.mainTexture;
+		Assert.NotNull(face);
 		Office.Menu.SendMessage("SelectionScene");
 		Host.Frames(2);
 		Assert.False(Office.Face.OfficeScene.activeSelf);
@@ -67,6 +69,8 @@ public class MenuTests
 		before.SendMessage("MainScene");
 		Host.Frame();
 		Assert.True(before == null && Office.Menu != null);
+		// The face material is an asset: the reloaded office keeps the face.
+		Assert.Same(face, Office.Head.renderer.sharedMaterial.mainTexture);
 		Assert.Empty(Host.Exceptions);
 	}
 }
