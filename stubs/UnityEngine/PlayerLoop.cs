@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the player loop. One Frame() runs Start, FixedUpdate with the physics
 // step, Update, coroutines, LateUpdate, one OnGUI pass, end-of-frame coroutines, destroys and a
-// pending level load (an asynchronous one at the end of the next frame), calling the scripts' messages (private ones too) by name as Unity does.
+// pending level load (an asynchronous one at the end of the next frame), calling the scripts'
+// messages (private ones too) by name as Unity does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -280,7 +281,8 @@ namespace UnityEngine
 				Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
-			if (PendingLoad == null) s_loadFrame = Time.frameCount + (async ? 1 : 0);
+			int at = Time.frameCount + (async ? 1 : 0);
+			if (PendingLoad == null || at < s_loadFrame) s_loadFrame = at;
 			PendingLoad = name;
 		}
 
