@@ -7,7 +7,7 @@ public class BoxingTests
 	public void GlovePunchesScoreAndTheEleventhChainedHitTurnsOnTheMultiplier()
 	{
 		OfficeStage.Load("Home");
-		OfficeStage.StartBoxing();
+		OfficeStage.Start("Boxing");
 		OfficeStage.Punch(Office.GloveLeft);
 		Assert.Equal("10 PTS.", Office.Score.ScoreDisplay.text);
 		Assert.True(Office.Head.AnimationToControl.IsPlaying("HeadPointEffect"));
@@ -37,7 +37,7 @@ public class BoxingTests
 	public void APauseLongerThanMultiplierTimeResetsTheCombo()
 	{
 		OfficeStage.Load("Home");
-		OfficeStage.StartBoxing();
+		OfficeStage.Start("Boxing");
 		for (int i = 0; i < 11; i++) OfficeStage.Punch(Office.GloveLeft);
 		Assert.Equal(2, Office.Score.Multliplier);
 		Host.RunFor(2.1f);

@@ -9,7 +9,7 @@ public class JackBoxTests
 	public void ClicksAndTouchesOnTheJackPushItScoreAndSquashItRegrows()
 	{
 		OfficeStage.Load("Home");
-		OfficeStage.StartBoxing();
+		OfficeStage.Start("Boxing");
 		Vector3 at = OnScreen(Office.JackSpring);
 		Host.Click(at.x, at.y);
 		Host.Frames(2);

@@ -17,13 +17,6 @@ static class OfficeStage
 		Host.Frame();
 	}
 
-	// From the office: the boxing button, the camera ride and the countdown, until the round runs.
-	public static void StartBoxing()
-	{
-		Office.Menu.SendMessage("StartGameBoxing");
-		Host.RunFor(6.1f);
-	}
-
 	// From the office: a mini-game's menu button, the camera ride and the countdown, until the round runs.
 	public static void Start(string game)
 	{

@@ -41,7 +41,7 @@ public class RoundTests
 		OfficeStage.Load("Home");
 		PlayerPrefs.SetInt("HSBox", 500);
 		Office.Round.Replay();
-		OfficeStage.StartBoxing();
+		OfficeStage.Start("Boxing");
 		OfficeStage.Punch(Office.GloveLeft);
 		Host.RunFor(10f);
 		Assert.Equal("10", Office.Round.HighScore.text);
