@@ -347,8 +347,9 @@ public class BoxingRoundControl : MonoBehaviour {
 			BoxingButtons.SetActive(false);
 			EimerButtons.SetActive(false);
 			RoundLabelTime.SetActive(false);
-			// This label shows the score of this round, not the stored best.
-			HighScore.text = Scoreing.ToString();
+			// This label shows the best saved for the game type, this round included.
+			int best = GameType == "Boxing" ? HighScoreValueBoxing : GameType == "Throwing" ? HighScoreValueTrow : GameType == "Watering" ? HighScoreValueWater : GameType == "Mole" ? HighScoreValueMole : GameType == "Eimer" ? HighScoreValueEimer : 0;
+			HighScore.text = Mathf.Max(Scoreing, best).ToString();
 		}
 	}
 	public void ActivateRound()

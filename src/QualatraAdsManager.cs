@@ -528,9 +528,9 @@ public class QualatraAdsManager : MonoBehaviour
                 }
             }
         }
-        // A rotation fetch requires a provider to have run before, none showing now, a pending
-        // nextBanner request, a non-premium app and no house banner.
-        if (GetActualActiveBanner() >= 0 && !bannerIsShowing && showNextBannerInPriorityList && showNextBanner && !premiumApp && !showHouseAdBanner)
+        // A rotation fetch requires no banner showing now, a pending nextBanner request, a
+        // non-premium app and no house banner.
+        if (!bannerIsShowing && showNextBannerInPriorityList && showNextBanner && !premiumApp && !showHouseAdBanner)
         {
             if (printDebug)
             {
@@ -657,10 +657,10 @@ public class QualatraAdsManager : MonoBehaviour
         }
 
         // Compares the stored value with the last index of the fallback array to detect the end of
-        // the rotation. SetActualActiveBanner ignores negative input.
+        // the rotation, which then starts over from the first provider.
         if (GetActualActiveBanner() == (priorityAdsProviderCodeArray.Length - 1))
         {
-            SetActualActiveBanner(-1);
+            activeBanner = -1;
         }
         showNextBanner = true;
         showNextBannerInPriorityList = true;

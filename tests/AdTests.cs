@@ -133,6 +133,16 @@ public class AdTests
 			Assert.True(ads.QualatraBanner.activeSelf);
 			Assert.False(admob.bannerActive);
 			Assert.Single(web.Asked(AdWeb.List));
+
+			// Past the last provider the rotation starts over at the first one in the list.
+			Offline(true);
+			Host.Frames(2);
+			Assert.False(ads.QualatraBanner.activeSelf);
+			Offline(false);
+			Host.Frames(3);
+			Assert.True(admob.bannerActive);
+			Assert.False(ads.QualatraBanner.activeSelf);
+			Assert.Equal(0, ads.GetActualActiveBanner());
 			Assert.Empty(Host.Exceptions);
 		}
 	}
@@ -162,11 +172,11 @@ public class AdTests
 			Assert.False(admob.bannerActive);
 			Assert.Equal(1, ads.GetActualActiveBanner());
 
-			// Past the last code the rotation cannot go back to -1, so no provider qualifies.
+			// Past the last code the list is asked again and the rotation starts over at AdMob.
 			Host.Click(50, 480 - 280);
-			AdWeb.Until(() => web.Asked(AdWeb.List).Length == 3);
-			Host.Frame();
-			Assert.False(ads.QualatraBanner.activeSelf || admob.bannerActive);
+			AdWeb.Until(() => admob.bannerActive);
+			Assert.False(ads.QualatraBanner.activeSelf);
+			Assert.Equal(3, web.Asked(AdWeb.List).Length);
 			Assert.Empty(Host.Exceptions);
 		}
 	}

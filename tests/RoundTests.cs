@@ -44,7 +44,8 @@ public class RoundTests
 		OfficeStage.Start("Boxing");
 		OfficeStage.Punch(Office.GloveLeft);
 		Host.RunFor(10f);
-		Assert.Equal("10", Office.Round.HighScore.text);
+		Assert.Equal("10 PTS.", Office.Round.EndScore.text);
+		Assert.Equal("500", Office.Round.HighScore.text);
 		Assert.Equal(500, PlayerPrefs.GetInt("HSBox"));
 
 		Office.Menu.SendMessage("Replay");
