@@ -17,7 +17,7 @@ public class BallBounce : MonoBehaviour
     void FixedUpdate()
     {
         float dt = Time.fixedDeltaTime * timescale;
-        float acc = -9.81f * dt;
+        float acc = -9.81f;
 
         // Below ground a spring pushes up in proportion to the depth, divided by mass.
         if (py < ground)

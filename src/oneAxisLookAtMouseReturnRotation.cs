@@ -45,6 +45,12 @@ public class oneAxisLookAtMouseReturnRotation : MonoBehaviour
 		startingRotation = euler;
 	}
 
+	// A turn about x past 90 reads back as 180 - x with y and z at 180: this gives the turn itself.
+	static float xAngle(Vector3 euler)
+	{
+		return euler.y > 90 && euler.z > 90 ? Mathf.Repeat(180 - euler.x, 360) : euler.x;
+	}
+
 	public bool wasClicked()
 	{	
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -106,13 +112,13 @@ public class oneAxisLookAtMouseReturnRotation : MonoBehaviour
 			if(axisToRotate == 1){ //x axis
 				// Euler readings come back as floats in 0 to 360, so an exact inequality here runs
 				// every frame until the snap.
-				if(transform.eulerAngles.x != startingRotation.x){
+				if(xAngle(transform.eulerAngles) != xAngle(startingRotation)){
 			
 					// posAngle is the distance going up to the base, negAngle the distance going
 					// down, both within 0 to 360. Example: current 350, base 10 gives posAngle 20
 					// and negAngle 340, so it steps upward.
-					currentAngle = transform.eulerAngles.x;
-					baseAngle = startingRotation.x; 
+					currentAngle = xAngle(transform.eulerAngles);
+					baseAngle = xAngle(startingRotation); 
 				
 				
 					if(currentAngle < baseAngle){
@@ -131,7 +137,7 @@ public class oneAxisLookAtMouseReturnRotation : MonoBehaviour
 					// base so the loop stops on an exact match.
 					if(posAngle < negAngle){
 						if(posAngle <= acceptanceAngle){
-							transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+							transform.eulerAngles = startingRotation;
 						}
 						else{
 							// returnSpeed is degrees per second through Time.deltaTime, so with
@@ -142,7 +148,7 @@ public class oneAxisLookAtMouseReturnRotation : MonoBehaviour
 					}
 					else{
 						if(negAngle <= acceptanceAngle){
-							transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+							transform.eulerAngles = startingRotation;
 						}
 						else{
 							transform.Rotate( Vector3.right * returnSpeed * Time.deltaTime * -1);

@@ -40,6 +40,12 @@ public class oneAxisLookAtMouseReturnRotationWithBounding : MonoBehaviour
 	{
 		startingRotation = euler;
 	}
+
+	// A turn about x past 90 reads back as 180 - x with y and z at 180: this gives the turn itself.
+	static float xAngle(Vector3 euler)
+	{
+		return euler.y > 90 && euler.z > 90 ? Mathf.Repeat(180 - euler.x, 360) : euler.x;
+	}
 	
 	public bool wasClicked()
 	{	
@@ -151,12 +157,12 @@ public class oneAxisLookAtMouseReturnRotationWithBounding : MonoBehaviour
 		//update rotation back to initial rotation 
 		else{
 			if(axisToRotate == 1){ //x axis
-				if(transform.eulerAngles.x != startingRotation.x){
+				if(xAngle(transform.eulerAngles) != xAngle(startingRotation)){
 					
 					// Same shortest-way return as the unbounded version; the class fields posAngle
 					// and negAngle are used here, not the locals of the follow branch.
-					currentAngle = transform.eulerAngles.x;
-					baseAngle = startingRotation.x; 
+					currentAngle = xAngle(transform.eulerAngles);
+					baseAngle = xAngle(startingRotation); 
 					
 					
 					if(currentAngle < baseAngle){
@@ -174,7 +180,7 @@ public class oneAxisLookAtMouseReturnRotationWithBounding : MonoBehaviour
 					// Snap within acceptanceAngle ends the return with an exact match.
 					if(posAngle < negAngle){
 						if(posAngle <= acceptanceAngle){
-							transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+							transform.eulerAngles = startingRotation;
 						}
 						else{
 							transform.Rotate( Vector3.right * returnSpeed * Time.deltaTime );
@@ -182,7 +188,7 @@ public class oneAxisLookAtMouseReturnRotationWithBounding : MonoBehaviour
 					}
 					else{
 						if(negAngle <= acceptanceAngle){
-							transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
+							transform.eulerAngles = startingRotation;
 						}
 						else{
 							transform.Rotate( Vector3.right * returnSpeed * Time.deltaTime * -1);

@@ -305,8 +305,7 @@ public class GameKitTests
 			bounce = Stage.Add<BallBounce>("Bouncer");
 			bounce.gameObject.AddComponent<MegaStretch>();
 			bounce.gameObject.AddComponent<MegaModifyObject>();
-			bounce.py = 0f;
-			bounce.vel = -1f;
+			bounce.py = 0.1f;
 			bounce.spring = 100f;
 		});
 		Host.Frames(10);

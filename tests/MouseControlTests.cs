@@ -90,7 +90,7 @@ public class MouseControlTests
 	[Fact]
 	public void ReleasedObjectsTurnBackTheShorterWayRound()
 	{
-		oneAxisLookAtMouseReturnRotation one = null;
+		oneAxisLookAtMouseReturnRotation one = null, pitch = null;
 		twoAxisRotateWithMouseReturnRotation two = null;
 		Scene(() =>
 		{
@@ -100,6 +100,9 @@ public class MouseControlTests
 			two = Knob<twoAxisRotateWithMouseReturnRotation>(4, 0);
 			two.transform.eulerAngles = new Vector3(0, 10, 0);
 			two.returnSpeed = 300;
+			pitch = Knob<oneAxisLookAtMouseReturnRotation>(0, 3);
+			pitch.axisToRotate = 1;
+			pitch.returnSpeed = 300;
 		});
 		// 340 degrees: the pointer 20 degrees right of straight up.
 		Drag(-4, 0, 0.684f, 1.879f);
@@ -117,6 +120,13 @@ public class MouseControlTests
 		Assert.Equal(355f, two.transform.eulerAngles.y, 0.1f);
 		Host.Frames(3);
 		Assert.Equal(10f, two.transform.eulerAngles.y, 0.01f);
+
+		// Straight down turns it upside down about x; it comes back upright.
+		Drag(0, 3, 0, -1);
+		Assert.Equal(-1f, pitch.transform.up.y, 3);
+		Release();
+		Host.Frames(40);
+		Assert.Equal(Vector3.up, pitch.transform.up);
 	}
 
 	[Fact]
