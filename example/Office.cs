@@ -71,9 +71,11 @@ public static class Office
 		Paint(target, s_faceMaterial);
 		Source(target);
 		Animation animation = target.AddComponent<Animation>();
-		animation.AddClip(new AnimationClip { name = "HeadPointEffect", length = 0.5f }, "HeadPointEffect");
+		AnimationClip effect = new AnimationClip { name = "HeadPointEffect", length = 0.5f };
+		animation.AddClip(effect, effect.name);
 		HitAnimControl hit = target.AddComponent<HitAnimControl>();
 		hit.AnimationToControl = animation;
+		hit.AnimationClipToPlay = effect;
 		hit.HitClipToPlay = Clip(name + "Hit", 0.5f);
 		hit.HitPoof = poof;
 		hit.HitPoofSpawnPosition = Make(name + "PoofPosition", target, position.x, position.y + 1.5f, position.z - 0.5f);

@@ -166,9 +166,9 @@ public class BoxingRoundControl : MonoBehaviour {
 			CountDownLabelText.text = "Go";
 		}
 		
-		// This block runs every frame once the countdown passes -1, because CountDown is cleared
-		// but currentCountDown is not reset; the game objects are re-activated each frame.
-		if(currentCountDown <= -1.0f )
+		// The round starts once, when the running countdown passes -1; CountDown is cleared here
+		// and currentCountDown stays where it is until Replay or Start resets it.
+		if(currentCountDown <= -1.0f && CountDown)
 		{
 			CountDownLabelText.text = string.Empty;
 			

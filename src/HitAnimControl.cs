@@ -29,7 +29,7 @@ public class HitAnimControl : MonoBehaviour {
 		if(!AnimationToControl.isPlaying)
 		{	
 			GameObject HitPoofspawned = Instantiate(HitPoof,HitPoofSpawnPosition.transform.position , HitPoofSpawnPosition.transform.rotation) as GameObject;
-			AnimationToControl.CrossFade("HeadPointEffect");
+			AnimationToControl.CrossFade(AnimationClipToPlay.name);
 			if(!HitPlayer.audio.isPlaying)	
 			{
 				HitPlayer.audio.clip = HitClipToPlay;

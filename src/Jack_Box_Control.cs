@@ -44,11 +44,11 @@ public class Jack_Box_Control : MonoBehaviour {
 
 		//Wenn Jack Box wieder aufgerichtet werden soll
 		if(ResetPosition){																//Wenn die Jack Box wieder aufgerichtet werden soll...
-			// Kinematic keeps the spring end out of physics, so it holds where it is while the box
-			// is set upright.
+			// Kinematic keeps the spring end out of physics, so it stays at NullPosition while the
+			// box is set upright.
 			SpringEndEffectorRigidBody.isKinematic = true;								//Rigidbody am Spring End Effektor an - Stoppt einwirkung der Physik.
 
-			SpringEndEffector.transform.position = SpringEndEffector.transform.position;
+			SpringEndEffector.transform.position = NullPosition.transform.position;
 		}
 
 		//Wenn Jack Box liegen soll		

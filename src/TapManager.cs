@@ -42,9 +42,9 @@ public class TapManager : MonoBehaviour
 		if (RoundControl.RoundIsRunning == true) {
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 				if (UseSpherecast) {
-					// Any touch that is not moving passes, including one held still, so it scores
-					// again on every such frame.
-					if (Input.touchCount > 0 && Input.GetTouch (0).phase != TouchPhase.Moved) {
+					// Only a touch that has just begun passes, so a finger held still on a target
+					// scores once, as a click does.
+					if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
 					
 					
 					
@@ -77,7 +77,7 @@ public class TapManager : MonoBehaviour
 					}
 
 				} else {
-					if (Input.touchCount > 0 && Input.GetTouch (0).phase != TouchPhase.Moved) {
+					if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
 					
 					
 					

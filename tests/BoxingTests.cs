@@ -34,6 +34,18 @@ public class BoxingTests
 	}
 
 	[Fact]
+	public void AHitPlaysTheTargetsOwnClip()
+	{
+		OfficeStage.Load("Home");
+		OfficeStage.Start("Boxing");
+		HitAnimControl head = Office.Head;
+		head.AnimationClipToPlay = new AnimationClip { name = "HeadShake" };
+		head.AnimationToControl.AddClip(head.AnimationClipToPlay, "HeadShake");
+		OfficeStage.Punch(Office.GloveLeft);
+		Assert.True(head.AnimationToControl.IsPlaying("HeadShake"));
+	}
+
+	[Fact]
 	public void APauseLongerThanMultiplierTimeResetsTheCombo()
 	{
 		OfficeStage.Load("Home");

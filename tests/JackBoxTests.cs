@@ -23,18 +23,27 @@ public class JackBoxTests
 		Host.SetTouches(new Touch { position = new Vector2(at.x, at.y), phase = TouchPhase.Began });
 		Host.Frame();
 		Assert.Equal(10, Office.Score.Score);
+		// A finger held still scores once.
+		at = OnScreen(Office.JackSpring);
+		Host.SetTouches(new Touch { position = new Vector2(at.x, at.y), phase = TouchPhase.Stationary });
+		Host.Frame();
+		Assert.Equal(10, Office.Score.Score);
 
 		Office.Jack.ScaleSmall = true;
 		Host.Frame();
 		Assert.Equal(0.5f, Office.Jack.BonesToAffect[0].transform.localScale.x);
 		Assert.True(Office.JackSpring.rigidbody.isKinematic);
 		at = OnScreen(Office.JackBounds);
-		Host.SetTouches(new Touch { position = new Vector2(at.x, at.y + 60), phase = TouchPhase.Stationary });
+		Host.SetTouches(new Touch { position = new Vector2(at.x, at.y + 60), phase = TouchPhase.Began });
 		Host.Frame();
 		Assert.False(Office.Jack.ScaleSmall);
 		Host.RunFor(1f);
 		Assert.Equal(0.75f, Office.Jack.BonesToAffect[0].transform.localScale.x, 2);
 		Assert.False(Office.JackSpring.rigidbody.isKinematic);
+		// Raising the box again puts the spring end back at its null position.
+		Office.Jack.ResetPosition = true;
+		Host.Frame();
+		Assert.Equal(Office.Jack.NullPosition.transform.position, Office.JackSpring.transform.position);
 		Assert.Empty(Host.Exceptions);
 	}
 

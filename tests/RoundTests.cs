@@ -32,6 +32,9 @@ public class RoundTests
 		Assert.Equal("10 PTS.", round.EndScore.text);
 		Assert.Equal("10", round.HighScore.text);
 		Assert.Equal(10, PlayerPrefs.GetInt("HSBox"));
+		// The round starts once: after its end the timer stands still.
+		Host.RunFor(1.1f);
+		Assert.Equal("0 sec.", round.RoundLabelTextTime.text);
 		Assert.Empty(Host.Exceptions);
 	}
 
