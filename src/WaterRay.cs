@@ -37,7 +37,7 @@ public class WaterRay : MonoBehaviour {
 	
 	void Update () {
 		
-		if(Tap.transform.rotation.y < 270){
+		if(Tap.transform.localEulerAngles.y < 270){
 		Tap.transform.localRotation = Quaternion.Euler(0, 180 + TapRotation, 0);
 	
 	}
@@ -114,7 +114,8 @@ public class WaterRay : MonoBehaviour {
 				}
 		}
 	public void MinusWaterStream(){
-			if(WaterForce > 0){
+			// The strength floor of 0.1 gives a WaterForce of 0.5, so no press goes below it.
+			if(WaterForce > 0.5f){
 				WaterStrength-=0.5f;
 				TapRotation-=1.5f;
 				}

@@ -186,8 +186,9 @@ public class WrackInputHandler : MonoBehaviour
 			HideObjects[0].SetActive(false);
 			HideObjects[1].SetActive(true);
 			PlacingMask.SetActive(true);
-			// ScaleFactor here is whatever a previous load left behind. If it is zero,
-			// 1/ScaleFactor is infinity.
+			// The editor's picture stands in for the photo, so its aspect sets ScaleFactor.
+			LoadedTextureSize=new Vector2(DevelopmentTexture.width,DevelopmentTexture.height);
+			ScaleFactor=LoadedTextureSize.x/LoadedTextureSize.y;
 			ImagePlane.transform.localScale=new Vector3(1,1,1/ScaleFactor);
 			CurrentScalingFactor=new Vector3(1,1,1/ScaleFactor);
 			ScalingHandler.SetBaseScale();
@@ -322,6 +323,8 @@ public class WrackInputHandler : MonoBehaviour
 		screenShot.Apply();
 		FaceSharedMaterial.transform.renderer.sharedMaterial.mainTexture = screenShot;
 		RenderTexture.active = null;
+		CaptrueRenderCamera.targetTexture=null;
+		Destroy(rt);
 		
 		
 		
