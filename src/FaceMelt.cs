@@ -101,14 +101,14 @@ public class FaceMelt : MonoBehaviour {
 		// PresetName is read by index, so it must hold at least 51 elements or this throws. Each
 		// feature takes x at 3n and y at 3n+1 (0,1 for ForHead up to 21,22 for Kinn). Indices 3n+2
 		// and 23 to 26 are never read.
-		ForHead.transform.Translate (new Vector3 (PresetName[0], PresetName[1], ForHeadNullPosition.z));
-		REye.transform.Translate (new Vector3 (PresetName[3], PresetName[4], REyeStartNullPosition.z));
-		LEye.transform.Translate (new Vector3 (PresetName[6], PresetName[7], LEyeStartNullPosition.z));
-		Nose.transform.Translate (new Vector3 (PresetName[9], PresetName[10], NoseNullPosition.z)); 
-		Mouth_R_.transform.Translate (new Vector3 (PresetName[12], PresetName[13], Mouth_R_NullPosition.z)); 
-		Mouth_L_.transform.Translate (new Vector3 (PresetName[15], PresetName[16], Mouth_L_NullPosition.z)); 
-		Mouth.transform.Translate (new Vector3 (PresetName[18], PresetName[19], MouthNullPosition.z)); 
-		Kinn.transform.Translate (new Vector3 (PresetName[21], PresetName[22], KinnNullPosition.z));
+		ForHead.transform.position = new Vector3 (ForHeadNullPosition.x + PresetName[0], ForHeadNullPosition.y + PresetName[1], ForHeadNullPosition.z);
+		REye.transform.position = new Vector3 (REyeStartNullPosition.x + PresetName[3], REyeStartNullPosition.y + PresetName[4], REyeStartNullPosition.z);
+		LEye.transform.position = new Vector3 (LEyeStartNullPosition.x + PresetName[6], LEyeStartNullPosition.y + PresetName[7], LEyeStartNullPosition.z);
+		Nose.transform.position = new Vector3 (NoseNullPosition.x + PresetName[9], NoseNullPosition.y + PresetName[10], NoseNullPosition.z); 
+		Mouth_R_.transform.position = new Vector3 (Mouth_R_NullPosition.x + PresetName[12], Mouth_R_NullPosition.y + PresetName[13], Mouth_R_NullPosition.z); 
+		Mouth_L_.transform.position = new Vector3 (Mouth_L_NullPosition.x + PresetName[15], Mouth_L_NullPosition.y + PresetName[16], Mouth_L_NullPosition.z); 
+		Mouth.transform.position = new Vector3 (MouthNullPosition.x + PresetName[18], MouthNullPosition.y + PresetName[19], MouthNullPosition.z); 
+		Kinn.transform.position = new Vector3 (KinnNullPosition.x + PresetName[21], KinnNullPosition.y + PresetName[22], KinnNullPosition.z);
 
 		// Child scales are read as consecutive triples from 27: ForHead 27-29, REye 30-32, and so
 		// on to Kinn 48-50. The order must match the Child* fields below.

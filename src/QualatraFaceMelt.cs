@@ -224,7 +224,9 @@ public class QualatraFaceMelt : MonoBehaviour {
 		RenderCamera.Render();
 		RenderTexture.active = rt;
 		screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
+		RenderCamera.targetTexture = null;
 		RenderTexture.active = null;
+		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
 		
 		if(Application.platform == RuntimePlatform.Android)
@@ -285,7 +287,9 @@ public class QualatraFaceMelt : MonoBehaviour {
 		RenderCamera.Render();
 		RenderTexture.active = rt;
 		screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
+		RenderCamera.targetTexture = null;
 		RenderTexture.active = null;
+		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
 
 		if(Application.platform == RuntimePlatform.Android)
@@ -575,6 +579,7 @@ public class QualatraFaceMelt : MonoBehaviour {
 	public void saveImageTemp(){
 		HideTransformButtons();
 		foreach(GameObject Buttons in TranSformButtons){Buttons.SetActive(false);}
+		onScaleButtons = false;
 		if(LibaryMode){
 			LibaryEditButton.SetActive(false);
 		}
@@ -600,7 +605,7 @@ public class QualatraFaceMelt : MonoBehaviour {
 			yield return new WaitForSeconds(1.0f);
 			RenderTexture rt = new RenderTexture((int)CaptureresWidth, (int)CaptureresHeight, 24);
 			CaptrueRenderCamera.targetTexture = rt;
-			Texture2D screenShot = new Texture2D((int)CaptureresWidth, (int)CaptureresHeight, TextureFormat.RGB24, false);
+			screenShot = new Texture2D((int)CaptureresWidth, (int)CaptureresHeight, TextureFormat.RGB24, false);
 			CaptrueRenderCamera.Render();
 			RenderTexture.active = rt;
 			screenShot.ReadPixels(new Rect(0, 0, CaptureresWidth, CaptureresHeight), 0, 0);

@@ -29,8 +29,7 @@ public class VoiceMorpher : MonoBehaviour {
 		// Every component comes from the object tagged PlayerMorph; if no such object exists, the
 		// lookup returns null and this line throws.
 		Voice = GameObject.FindGameObjectWithTag("PlayerMorph").GetComponent<AudioSource>();
-		// The reverb zone is fetched here but never switched off, so its preset stays set even
-		// when no effect is active.
+		// The reverb zone is fetched here; Update switches its preset off when no effect is active.
 		VoiceReverb = GameObject.FindGameObjectWithTag("PlayerMorph").GetComponent<AudioReverbZone>();
 		VoiceDisorton = GameObject.FindGameObjectWithTag("PlayerMorph").GetComponent<AudioDistortionFilter>();
 		VoiceEcho = GameObject.FindGameObjectWithTag("PlayerMorph").GetComponent<AudioEchoFilter>();
@@ -67,8 +66,7 @@ public class VoiceMorpher : MonoBehaviour {
 			VoiceChorus.rate = .8f;
 			VoiceChorus.depth = .03f;
 			VoiceChorus.feedback=.4f;
-			// Each branch sets its own reverb preset; the plain branch leaves the last preset in
-			// place.
+			// Each branch sets its own reverb preset; the plain branch switches it off.
 			VoiceReverb.reverbPreset = AudioReverbPreset.Plain;
 		}
 		else if (Gangster)
@@ -164,12 +162,13 @@ public class VoiceMorpher : MonoBehaviour {
 		else
 		{
 			// With no flag set, pitch, distortion, echo and chorus go back to the values used in
-			// Start.
+			// Start, and the reverb goes off.
 			Voice.pitch=1f;
 			VoiceDisorton.enabled =false;
 			VoiceEcho.enabled = false;
 			VoiceChorus.enabled = false;
 			VoiceDisorton.distortionLevel = 0;
+			VoiceReverb.reverbPreset = AudioReverbPreset.Off;
 		}
 		
 		

@@ -92,6 +92,8 @@ public class FaceMeltTests
 		FaceMelt melt = w.MeltControl;
 		Vector3 eye = melt.REye.transform.position;
 		melt.SetPreset();
+		melt.SetPreset();
+		Assert.Equal(melt.KinnNullPosition + new Vector3(0, -0.4f, 0), melt.Kinn.transform.position);
 		melt.ResetMelt();
 		Assert.Equal(eye, melt.REye.transform.position);
 		Assert.Equal(Vector3.one, melt.ChildREye.transform.localScale);

@@ -45,7 +45,7 @@ public class VoiceTests
 	public void EachToggleSetsItsVoiceAndSlowAndFastSetTheTimeScale()
 	{
 		Scene();
-		AssertVoice(1f, 0f, false, false, AudioReverbPreset.Generic);
+		AssertVoice(1f, 0f, false, false, AudioReverbPreset.Off);
 		morph.SendMessage("RobotOn");
 		Host.Frame();
 		AssertVoice(0.7f, 0.97f, true, true, AudioReverbPreset.Plain);
@@ -84,7 +84,7 @@ public class VoiceTests
 		Host.Frame();
 		morph.SendMessage("DevilOn");
 		Host.Frame();
-		AssertVoice(1f, 0f, false, false, AudioReverbPreset.Dizzy);
+		AssertVoice(1f, 0f, false, false, AudioReverbPreset.Off);
 
 		// Flags set together: the first in the order Robot, Gangster, Mickey, Devil, Crazy wins.
 		morph.Robot = morph.Gangster = morph.Mickey = morph.Devil = morph.Crazy = true;
