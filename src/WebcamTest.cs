@@ -15,7 +15,8 @@ public class WebcamTest : MonoBehaviour {
 	void Start () {
 
 		WebCamDevice[] devices = WebCamTexture.devices;
-		// Throws an index error when the device has no camera.
+		// A device without a camera has nothing to show.
+		if (devices.Length == 0) return;
 		deviceName = devices [0].name;
 		
 		// 400 by 300 at 12 fps is only a requested size and rate; the camera may deliver something

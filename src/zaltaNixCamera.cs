@@ -69,9 +69,8 @@ public class zaltaNixCamera : MonoBehaviour
 		SaveModeButtons.SetActive(false);
         MeltScale.enabled = false;
         MeltControl.ResetMelt();
-        // Both are ints, so this is integer division: a 1920x1080 screen gives 1, and a
-        // wider-than-tall screen gives 0, collapsing the plane scale.
-        float Mult = Screen.height / Screen.width;
+        // Height over width as a float: a 1080x1920 portrait screen gives about 1.78.
+        float Mult = (float)Screen.height / Screen.width;
         image = null;
         DragHandler.enabled = false;
         EditButtons.SetActive(false);
@@ -120,6 +119,8 @@ public class zaltaNixCamera : MonoBehaviour
 
         if (CameraMode)
         {
+            // No camera, or the camera already released while the next scene loads.
+            if (webCam == null) return;
             // The feed is frozen while editing so the face stays on the chosen frame.
             if (EditMode && ChooseMode == true)
             {
@@ -130,23 +131,24 @@ public class zaltaNixCamera : MonoBehaviour
             {
                 webCam.Play();
             }
-            // baseRotation is fed back each frame, so the video rotation angle is applied again
-            // every frame rather than once.
+            // baseRotation keeps the plane's rotation without the video rotation angle, so the
+            // angle is applied once rather than again every frame.
             WrapPlane.transform.rotation = baseRotation * Quaternion.AngleAxis(webCam.videoRotationAngle, Vector3.up);
             WrapPlane.transform.renderer.material.mainTexture = webCam;
-            baseRotation = WrapPlane.transform.rotation;
+            baseRotation = WrapPlane.transform.rotation * Quaternion.AngleAxis(-webCam.videoRotationAngle, Vector3.up);
         }
 
         else
         {
 			TakeSnapShot.SetActive(false);
 			FirstDiscardButton.SetActive(false);
-            // This branch starts a new PhotoIsLoaded coroutine every frame while a texture is set,
-            // so EditPicture runs repeatedly.
+            // A set texture starts PhotoIsLoaded once, which runs EditPicture; EditMode marks it
+            // started.
             if (!PresetPictureMode)
             {
-                if (WrapPlane.transform.renderer.material.mainTexture != null)
+                if (WrapPlane.transform.renderer.material.mainTexture != null && !EditMode)
                 {
+                    EditMode = true;
                     StartCoroutine(PhotoIsLoaded());
                 }
                 else
@@ -154,7 +156,7 @@ public class zaltaNixCamera : MonoBehaviour
                 }
                 
             }
-            else
+            else if (!EditMode)
             {
 				int PPMode;
 	            if(!Development) 
@@ -167,6 +169,7 @@ public class zaltaNixCamera : MonoBehaviour
 					PPMode = DevelopmentPicNBr;	
 				}
 				WrapPlane.transform.renderer.material.mainTexture = SamplePhotos[PPMode];
+                EditMode = true;
                 StartCoroutine(PhotoIsLoaded());
             }
 			
@@ -218,6 +221,7 @@ public class zaltaNixCamera : MonoBehaviour
         RenderTexture.active = null;
         Destroy(rt);
         byte[] bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
 
         filename = ScreenShotName(resWidth, resHeight);
         filedestination = filename;
@@ -318,6 +322,8 @@ public class zaltaNixCamera : MonoBehaviour
     {
         EditButtons.SetActive(false);
         TakeSnapShot.SetActive(true);
+        EditMode = false;
+        ChooseMode = false;
 		foreach(GameObject Handler in Handlers)
 		{
 			Handler.SetActive(false);

@@ -15,8 +15,9 @@ public class PhotoBoothTests
 
 	static GameObject[] Objects(string name, int count) { return Enumerable.Range(0, count).Select(i => Stage.Make(name + i)).ToArray(); }
 
-	// The booth with the office's melt editor, its own wrapper off, and a main camera.
-	static zaltaNixCamera Booth()
+	// The booth in camera or picture mode, with the office's melt editor, its own wrapper off, and a
+	// main camera.
+	static zaltaNixCamera Booth(bool camera = true)
 	{
 		zaltaNixCamera booth = null;
 		Stage.Load("FaceMorpherCam", () =>
@@ -37,7 +38,8 @@ public class PhotoBoothTests
 			booth.MeltScale = melt.Meltscale;
 			booth.DragHandler = melt.Meltscale.GetComponent<Drag>();
 			booth.RenderCamera = Camera.main;
-			booth.CameraMode = true;
+			booth.CameraMode = camera;
+			booth.baseRotation = Quaternion.identity;
 		});
 		Host.RegisterScene("ModeChoose", 1, () => { });
 		Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Stage.Folder);
@@ -55,6 +57,11 @@ public class PhotoBoothTests
 		var cam = (WebCamTexture)booth.WrapPlane.renderer.material.mainTexture;
 		Assert.True(cam.isPlaying && cam.deviceName == "Back");
 		Assert.Equal(Color.red, cam.GetPixel(0, 0));
+		// The plane takes the screen's aspect; the video's rotation angle turns it once.
+		Assert.Equal(64f / 48 * 2.1f, booth.WrapPlane.transform.localScale.x, 4);
+		Host.SetWebCamRotation(90);
+		Host.Frames(2);
+		Assert.Equal(90f, booth.WrapPlane.transform.eulerAngles.y, 3);
 
 		booth.SendMessage("SetTexture");
 		Host.SetWebCamPicture("Back", Picture(Color.black));
@@ -65,6 +72,12 @@ public class PhotoBoothTests
 
 		booth.SendMessage("EditPicture");
 		Assert.True(booth.EditButtons.activeSelf && !booth.BGPlane.activeSelf && !booth.UseButton.activeSelf);
+		// Retake plays the feed again.
+		booth.SendMessage("ReTakeSnapshot");
+		Host.Frame();
+		Assert.True(cam.isPlaying && booth.TakeSnapShot.activeSelf);
+		booth.SendMessage("SetTexture");
+		booth.SendMessage("EditPicture");
 		booth.SendMessage("MeltResult");
 		Assert.True(booth.MeltButtons.activeSelf);
 		booth.SendMessage("EditResult");
@@ -87,6 +100,24 @@ public class PhotoBoothTests
 		Assert.Contains(file, com.kauf.util.Storage.Scanned);
 		Assert.False(cam.isPlaying);
 		Assert.Equal("ModeChoose", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ALoadedOrPresetPictureOpensTheEditorOnceAndItsToolsStay()
+	{
+		foreach (bool preset in new[] { false, true })
+		{
+			zaltaNixCamera booth = Booth(false);
+			booth.PresetPictureMode = preset;
+			booth.Development = true;
+			booth.SamplePhotos = new[] { Picture(Color.red) };
+			if (!preset) booth.textureLoaded("face.png", Picture(Color.red));
+			Host.RunFor(0.2f);
+			Assert.True(booth.EditButtons.activeSelf && booth.EditMode);
+			booth.SendMessage("EditMoveResult");
+			Host.RunFor(0.2f);
+			Assert.True(booth.Handlers[0].activeSelf && booth.DragHandler.enabled);
+		}
 	}
 
 	[Fact]

@@ -33,6 +33,7 @@ namespace UnityEngine
 			Directory.CreateDirectory(persistentDataPath);
 			WebCamTexture.s_devices = new WebCamDevice[0];
 			WebCamTexture.s_frames.Clear();
+			WebCamTexture.s_rotation = 0;
 			Screen.width = 800;
 			Screen.height = 480;
 		}
@@ -69,9 +70,10 @@ namespace UnityEngine
 			GUI.PendingClick = new Vector2(x, Screen.height - y);
 		}
 
-		// The webcams the device has, and the picture a camera sends from now on.
+		// The webcams the device has, the picture a camera sends from now on and its rotation angle.
 		public static void SetWebCams(params WebCamDevice[] devices) { WebCamTexture.s_devices = devices; }
 		public static void SetWebCamPicture(string deviceName, Texture2D picture) { WebCamTexture.s_frames[deviceName] = picture; }
+		public static void SetWebCamRotation(int degrees) { WebCamTexture.s_rotation = degrees; }
 
 		public static void Pause(bool paused) { PlayerLoop.Broadcast("OnApplicationPause", paused); }
 		public static void Quit() { Application.Quit(); }

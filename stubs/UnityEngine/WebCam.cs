@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: the webcam. The host sets the devices and the picture each one
-// sends; a playing WebCamTexture holds the current picture of its device, a paused one keeps the last.
+// Stand-in for the Unity engine: the webcam. The host sets the devices, the picture each one sends
+// and the video's rotation angle; a playing WebCamTexture holds the current picture of its device, a
+// paused one keeps the last.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -14,6 +15,7 @@ namespace UnityEngine
 	{
 		internal static WebCamDevice[] s_devices = new WebCamDevice[0];
 		internal static readonly Dictionary<string, Texture2D> s_frames = new Dictionary<string, Texture2D>();
+		internal static int s_rotation;
 		Color[] m_pixels;
 
 		public static WebCamDevice[] devices { get { return s_devices.ToArray(); } }
@@ -30,7 +32,7 @@ namespace UnityEngine
 
 		public string deviceName { get; set; }
 		public bool isPlaying { get; private set; }
-		public int videoRotationAngle { get { return 0; } }
+		public int videoRotationAngle { get { return s_rotation; } }
 
 		public void Play() { isPlaying = true; }
 		public void Pause() { Grab(); isPlaying = false; }
