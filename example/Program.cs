@@ -2,7 +2,8 @@
 // loads it with GameType "Nix" and plays it from commands on standard input, one a line:
 //   frames N | send OBJECT METHOD [ARG] | click X Y | key NAME | move OBJECT X Y Z
 //   drag X Y (the pointer moves there) | press (the left button held down) | release | platform NAME
-// It prints what the game logs, each label's text as it changes, and at the end the saved high scores.
+// It prints what the game logs, each label's text as it changes, and at the end, when the app quits
+// (which saves PlayerPrefs), the saved high scores.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,6 +31,7 @@ static class Program
 			try { Run(words); }
 			catch (Exception e) { Console.WriteLine("? " + line + ": " + e.Message); }
 		}
+		Host.Quit();
 		foreach (string key in new[] { "HSBox", "HSTrow", "HSWater", "HSEimer", "HSMole" })
 			Console.WriteLine("high score " + key + ": " + PlayerPrefs.GetInt(key));
 	}

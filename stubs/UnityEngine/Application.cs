@@ -13,7 +13,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static readonly List<string> OpenedUrls = new List<string>();
-		internal static bool HasQuit;
+		internal static bool HasQuit, Killed;
 
 		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.WindowsEditor;
 		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
@@ -49,6 +49,7 @@ namespace UnityEngine
 			if (HasQuit) return;
 			HasQuit = true;
 			PlayerLoop.Broadcast("OnApplicationQuit", null);
+			PlayerPrefs.Save();
 		}
 
 		public static void CaptureScreenshot(string filename)

@@ -23,7 +23,8 @@ namespace UnityEngine
 			Exceptions.Clear();
 			Debug.Lines.Clear();
 			Application.OpenedUrls.Clear();
-			Application.HasQuit = false;
+			Application.HasQuit = Application.Killed = false;
+			PlayerPrefs.Forget();
 			Application.platform = RuntimePlatform.WindowsEditor;
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.loadedLevel = -1;
@@ -75,6 +76,8 @@ namespace UnityEngine
 
 		public static void Pause(bool paused) { PlayerLoop.Broadcast("OnApplicationPause", paused); }
 		public static void Quit() { Application.Quit(); }
+		// The player's process killed: the app quits, if it was not quitting, and writes nothing more.
+		public static void Kill() { Application.Killed = true; Application.Quit(); }
 		public static bool HasQuit { get { return Application.HasQuit; } }
 		public static IList<string> OpenedUrls { get { return Application.OpenedUrls; } }
 		public static IList<string> DebugLines { get { return Debug.Lines; } }

@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine: PlayerPrefs, kept in a file under Application.persistentDataPath.
+// Stand-in for the Unity engine: PlayerPrefs, kept in memory and written to a file under
+// Application.persistentDataPath by Save and at the end of a quit, as Unity writes them; a killed
+// process writes nothing, so what was not saved is gone at the next launch (Host.Reset).
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -28,18 +30,22 @@ namespace UnityEngine
 			s_loadedFrom = FilePath;
 		}
 
-		static void Save()
+		internal static void Forget() { s_loadedFrom = null; }
+
+		public static void Save()
 		{
+			if (Application.Killed) return;
+			Load();
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(new Store { Strings = s_strings, Ints = s_ints }));
 		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { Load(); return s_ints.TryGetValue(key, out int v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { Load(); s_strings.Remove(key); s_ints[key] = value; Save(); }
+		public static void SetInt(string key, int value) { Load(); s_strings.Remove(key); s_ints[key] = value; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { Load(); return s_strings.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { Load(); s_ints.Remove(key); s_strings[key] = value; Save(); }
-		public static void DeleteAll() { Load(); s_ints.Clear(); s_strings.Clear(); Save(); }
+		public static void SetString(string key, string value) { Load(); s_ints.Remove(key); s_strings[key] = value; }
+		public static void DeleteAll() { Load(); s_ints.Clear(); s_strings.Clear(); }
 	}
 }
