@@ -43,15 +43,14 @@ public class IconBackToMenu : MonoBehaviour {
 		halfwidth = (Screen.width/2)-10;
 		
 		guiRatio = sWidth / 1920f;
-		
+		GUIsF = new Vector3(guiRatio, guiRatio, 1);
 		
 		// The Android offsets are always used here. The iOS values are never read.
 		yFactor = yFactor_Android;
 		xFactor = xFactor_Android;
 		
 		
-		// GUIsF is set once in Start, so a later width change moves halfwidth but not the button's
-		// scale.
+		// GUIsF follows the width as halfwidth does, so the button keeps its place and scale.
 		if (GUI.Button(new Rect(halfwidth+(xFactor*GUIsF.x),(yFactor)*GUIsF.y,1014*GUIsF.x,122*GUIsF.y), backtomenuTexture, guiSkin.button)) {
 			Application.LoadLevel(HomeLevelNumber);
 		}

@@ -42,7 +42,7 @@ public class ShowPreAd : MonoBehaviour {
 			
 			GUI.color = new Color(1f, 1f, 1f, 0f);	
 			// Buttons are drawn fully transparent over the image; in landscape the top half opens
-			// the store and the bottom half loads nextLevel.
+			// the store and the bottom half loads nextLevel, or quits as in portrait.
 			if(GUI.Button(new Rect(0, 0, Screen.width, Screen.height / 2), "1 Button")){
 				if(printDebug){Debug.Log("Go to Store");}
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.talking.a3headeddragon");
@@ -51,7 +51,12 @@ public class ShowPreAd : MonoBehaviour {
 			
 			if(GUI.Button(new Rect(0, Screen.height/2, Screen.width, Screen.height / 2), "1 Button")){
 				if(printDebug){Debug.Log("Load Entry Page");}
-				Application.LoadLevelAsync(nextLevel);
+				if(PlayerPrefs.GetInt("FromEnrty") == 1){
+					PlayerPrefs.SetInt("FromEnrty", 99);
+					StartCoroutine (QuitWait());
+				}else{
+					Application.LoadLevelAsync(nextLevel);
+				}
 			}
 		}
 		else{//portrait
@@ -108,8 +113,9 @@ public class ShowPreAd : MonoBehaviour {
 	
 	void OnApplicationQuit(){
 		if(printDebug){Debug.Log("void OnApplicationQuit()");}
-		// Sets FromEnrty to 99 so it no longer reads as 1 before the process is killed.
+		// Sets FromEnrty to 99 so it no longer reads as 1, and saves it before the process is killed.
 		PlayerPrefs.SetInt("FromEnrty", 99);
+		PlayerPrefs.Save();
 		System.Diagnostics.Process.GetCurrentProcess().Kill();
 	}
 	

@@ -216,7 +216,9 @@ public class quitMenuTest : MonoBehaviour
 		PlayerPrefs.SetInt("FromEnrty", 99);
 		fromEntryValue = PlayerPrefs.GetInt("FromEnrty");
 		
-		// Kills the process outright, so nothing scheduled after this runs.
+		// Kills the process outright, so nothing scheduled after this runs, the engine's save of the
+		// preferences included: they are saved first.
+		PlayerPrefs.Save();
 		System.Diagnostics.Process.GetCurrentProcess().Kill();
 	}
 	
@@ -230,14 +232,13 @@ public class quitMenuTest : MonoBehaviour
 			myContainer = new GameObject();
 			myContainer.name = "RayBan Object (Quit Menu)";
 			// A huge, thin collider in front of the camera catches touches and rays meant for the
-			// scene while the menu is shown. It is moved back by nearClipPlane + 5 on every axis.
+			// scene while the menu is shown. It is moved nearClipPlane + 5 along the camera's forward.
 			myContainer.transform.localScale = new Vector3(1000, 1000, 0.1f);
 			myContainer.transform.position = transform.position;
 			myContainer.AddComponent<BoxCollider>();
 			myContainer.transform.position = m_Camera.transform.position;
 				
-			myContainer.transform.position -= new Vector3(m_Camera.nearClipPlane + 5.000001f, 
-				                                              m_Camera.nearClipPlane + 5.000001f, m_Camera.nearClipPlane + 5.000001f);
+			myContainer.transform.position += m_Camera.transform.forward * (m_Camera.nearClipPlane + 5.000001f);
 		}
 	}
 	
@@ -396,8 +397,8 @@ public class quitMenuTest : MonoBehaviour
 			
 			GUI.color = new Color(1f, 1f, 1f, 0.7f);
 			
-			// The Resume button only appears once time is frozen. With timeFreeze off, timeScale
-			// stays positive and the button is never drawn.
+			// The Resume button appears once time is frozen, or at once with timeFreeze off, when
+			// timeScale stays positive.
 			if (Time.timeScale > 0)
 			{
 				savedTimeScale = Time.timeScale;
@@ -407,7 +408,7 @@ public class quitMenuTest : MonoBehaviour
 					Time.timeScale = 0;
 				}
 			}
-			else
+			if (Time.timeScale == 0 || !setTimeFreeze)
 			{
 				// RESUME
 				if (GUI.Button(new Rect(adX + 49 * myProportion * imageSize ,

@@ -139,7 +139,8 @@ public class AppShellTests
 		GameWithQuitMenu(false);
 		Back();
 		Assert.Equal(0, Time.timeScale);
-		Assert.NotNull(GameObject.Find("RayBan Object (Quit Menu)"));
+		Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(400, 240, 0)), out RaycastHit hit));
+		Assert.Equal("RayBan Object (Quit Menu)", hit.collider.name);
 		Tap(400, 300);
 		Assert.Equal("market://details?id=com.example.samplegame", Host.OpenedUrls.Single());
 		Assert.Equal(1, Time.timeScale);
@@ -154,6 +155,17 @@ public class AppShellTests
 		Host.Frame();
 		Assert.Equal("PostAd", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void ResumeWithoutTimeFreezeClosesTheOverlay()
+	{
+		Stage.Load("Game", () => QuitMenu().timeFreeze = false);
+		Host.Pause(true);
+		Host.Frame();
+		Tap(400, 250);
+		Host.Frame();
+		Assert.Empty(Host.GuiDrawn);
 	}
 
 	[Fact]
@@ -192,6 +204,13 @@ public class AppShellTests
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
+	// The next launch on the device: PlayerPrefs as they were last saved.
+	static int FromEntryNextLaunch()
+	{
+		Host.Reset(IOPath.Combine(Stage.Folder, "Data"), IOPath.Combine(Stage.Folder, "Persistent"));
+		return PlayerPrefs.GetInt("FromEnrty");
+	}
+
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
 	static int Children(GameObject go) { return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Count(t => ((Transform)t).parent == go.transform); }
@@ -227,21 +246,27 @@ public class AppShellTests
 		Assert.False(Host.HasQuit);
 		Host.Frame();
 		Assert.True(Host.HasQuit);
-		Assert.Equal(99, PlayerPrefs.GetInt("FromEnrty"));
 		Assert.Empty(Host.Exceptions);
+		Assert.Equal(99, FromEntryNextLaunch());
 		// The entry page as the first scene: back with FromEnrty 1 quits from the quit menu itself.
 		Stage.Load("Entry", () => { PlayerPrefs.SetInt("FromEnrty", 1); QuitMenu(); });
 		Back();
 		Host.Frame();
 		Assert.True(Host.HasQuit);
-		Assert.Equal(99, PlayerPrefs.GetInt("FromEnrty"));
+		Assert.Equal(99, FromEntryNextLaunch());
+		// The post-ad alone, in landscape: reached from the entry quit menu, its tap quits too.
+		Stage.Load("PrePostAd", () => { PlayerPrefs.SetInt("FromEnrty", 1); PreAd(); });
+		Tap(400, 300);
+		Host.Frame();
+		Assert.True(Host.HasQuit);
+		Assert.Equal(99, FromEntryNextLaunch());
 	}
 
 	[Fact]
 	public void BackKeyInScenesGamesAndPreAds()
 	{
 		Stage.Load("PreAd", None);
-		Host.RegisterScene("Entry_Page", 1, None);
+		Host.RegisterScene("Entry_Page", 1, () => { quitMenuTest menu = QuitMenu(); menu.gotoQuitLevel = 0; menu.gameObject.SetActive(false); });
 		Host.RegisterScene("Level_Manager", 2, None);
 		Host.RegisterScene("Game", 3, () => Stage.Add<QuitButtonController>("Back Key").isScenesGame = true);
 		Host.LoadScene("Game");
@@ -250,6 +275,11 @@ public class AppShellTests
 			Back(0.6f);
 			Assert.Equal(next, Application.loadedLevelName);
 		}
+		Back(0.6f);
+		Tap(100, 300);
+		Host.Frame();
+		Assert.Equal("PreAd", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("FromEnrty"));
 		Host.LoadScene("PreAd");
 		Back();
 		Host.Frame();

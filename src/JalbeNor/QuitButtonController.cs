@@ -99,7 +99,9 @@ namespace JalbeNor{
 		
 		void OnApplicationQuit(){
 			if(printDebug){Debug.Log("OnApplicationQuit()");}
-			// Killing the process makes sure nothing keeps running after quit.
+			// Killing the process makes sure nothing keeps running after quit; it also skips the engine's
+			// own save of the preferences, so they are saved first.
+			PlayerPrefs.Save();
 			System.Diagnostics.Process.GetCurrentProcess().Kill();
 		}
 		
@@ -264,8 +266,12 @@ namespace JalbeNor{
 				else if(Application.loadedLevelName == "Entry_Page"){
 					// in Entry_Page -> activate Quit Menu
 					if(printDebug){Debug.Log("Scenes Entry_Page -> Start QuitMenu");}
-					if(GameObject.Find("Quit Menu")){
-						GameObject.Find("Quit Menu").gameObject.SetActive(true);
+					foreach (GameObject go in Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[]){
+						if("Quit Menu" == go.name){
+							PlayerPrefs.SetInt("FromEnrty", 1);
+							go.SetActive(true);
+							go.GetComponent<quitMenuTest>().quitActive = true;
+						}
 					}
 				}
 				else if((Application.loadedLevelName != "Level_Manager" && 
