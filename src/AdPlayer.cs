@@ -163,6 +163,7 @@ public class AdPlayer : MonoBehaviour {
 		{
 			Debug.LogWarning("NO ApplifierGameId in AdPlayer.cs Video ADS FOUND!!!! - Setting id to standard id.");
 			ApplifierGameId = "YOUR_APPLIFIER_GAME_ID";
+			GetComponentInChildren<ApplifierImpactMobile>().gameId = ApplifierGameId;
 		}
 		if (YuMeDomainId == string.Empty)
 		{
@@ -326,6 +327,7 @@ public class AdPlayer : MonoBehaviour {
 			
 			string[] postArray = postQuery.Split("&"[0]);
 			
+			form = new WWWForm();
 			foreach (string parameter in postArray)
 			{
     			string[] parameterSplit = parameter.Split("="[0]);
@@ -375,6 +377,8 @@ public class AdPlayer : MonoBehaviour {
 					
 				string[] tempArray;
 				tempArray = myAdsPriorityListResult.response.Text.Split(","[0]);
+				// The server's list may hold more networks than the inspector gave slots for.
+				System.Array.Resize(ref adOrder, Mathf.Max(adOrder.Length, tempArray.Length));
 				int ii =0;
 				foreach (string parameter in tempArray)
 				{

@@ -89,10 +89,10 @@ public class QualatraAdMobAndroidAdapter : MonoBehaviour
 		
 		// The store-specific id replaces the default when the build id names that store; Samsung
 		// is checked last, so it wins if both match.
-		if(adMobPublisherIdAmazon != string.Empty && GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_build_id.Contains("amazon"))
+		if(adMobPublisherIdAmazon != string.Empty && GameObject.Find("_KC Global Variable - do not destroy") && GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_build_id.Contains("amazon"))
 			adMobPublisherId = adMobPublisherIdAmazon;
 
-		if(adMobPublisherIdSamsung != string.Empty && GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_build_id.Contains("samsung"))
+		if(adMobPublisherIdSamsung != string.Empty && GameObject.Find("_KC Global Variable - do not destroy") && GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_build_id.Contains("samsung"))
 			adMobPublisherId = adMobPublisherIdSamsung;
 
 		AdMobAndroid.init("" + adMobPublisherId);
@@ -194,19 +194,17 @@ public class QualatraAdMobAndroidAdapter : MonoBehaviour
 				AdMobAndroid.hideBanner(true);
 			}
 
-			// The banner is hidden once when the connection drops; the flag prevents re-entry each
-			// frame while offline.
+			// An active banner is hidden once when the connection drops; the flag prevents re-entry
+			// each frame while offline and marks the banner to show again once back online.
 			if(Application.internetReachability != NetworkReachability.NotReachable
-			   && _bannerCreated && bannerActive 
+			   && _bannerCreated
 			   && !onDenyLevel && noConnectionHideBanner)
 			{
-				// Restoring only runs while bannerActive is still true, but going offline sets it
-				// false, so after an outage something else must set bannerActive back on.
 				bannerActive = true;
 				noConnectionHideBanner = false;
 			}
 			else if(Application.internetReachability == NetworkReachability.NotReachable
-			        && _bannerCreated && !onDenyLevel
+			        && _bannerCreated && bannerActive && !onDenyLevel
 			        && !noConnectionHideBanner)
 			{
 				bannerActive = false;

@@ -248,6 +248,13 @@ public class AdTests
 	[Fact]
 	public void AdMobBannerKeepsOneInstanceAndFollowsLevelsSettingsAndConnection()
 	{
+		// Without the global variables object the banner is made all the same.
+		AdMobAndroid.banner = null;
+		Stage.Load("WrakMaster", () => Adapter(new int[0], true));
+		Host.Frame();
+		Assert.Equal(AdMobAndroidAd.BANNER_320x50, AdMobAndroid.banner);
+		Assert.Empty(Host.Exceptions);
+
 		Stage.Load("WrakMaster", () =>
 		{
 			Globals();
@@ -289,6 +296,11 @@ public class AdTests
 		Host.Frames(2);
 		Assert.False(admob.bannerActive);
 		Assert.True(AdMobAndroid.bannerHidden);
+		// Back online the banner shows again.
+		Offline(false);
+		Host.Frames(2);
+		Assert.True(admob.bannerActive);
+		Assert.False(AdMobAndroid.bannerHidden);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -346,7 +358,8 @@ public class AdTests
 	[Fact]
 	public void VideoAdPlaysTheFirstNetworkLogsItAndAnswersTheCaller()
 	{
-		using (var web = new AdWeb(AdWeb.VideoOrder, "applifier,vungle", AdWeb.PlayLog, "0"))
+		// The order names more networks than the inspector's four slots.
+		using (var web = new AdWeb(AdWeb.VideoOrder, "applifier,vungle,adcolony,viewster,brightroll", AdWeb.PlayLog, "0"))
 		{
 			Player("WrakMaster");
 			VideoAdCaller caller = AskForVideo();
