@@ -258,6 +258,7 @@ public class QualatraAdsManager : MonoBehaviour
             // Each "key=value" pair of the global query becomes a form field. A pair without "="
             // throws, because index 1 is read unchecked; empty keys are skipped.
             string[] postArray = postQuery.Split("&"[0]);
+            this.form = new WWWForm();
             foreach (string parameter in postArray)
             {
                 string[] parameterSplit = parameter.Split("="[0]);
@@ -273,7 +274,7 @@ public class QualatraAdsManager : MonoBehaviour
                 Debug.Log("myCheckUrl ===> " + myCheckUrl);
             }
 
-            HTTP.Request myAdsPriorityListResult = new HTTP.Request("GET", myCheckUrl);
+            HTTP.Request myAdsPriorityListResult = new HTTP.Request(myCheckUrl, this.form);
             myAdsPriorityListResult.Send();
 
             float myWaitTime = Time.realtimeSinceStartup;
@@ -700,21 +701,24 @@ public class QualatraAdsManager : MonoBehaviour
         }
 
         // The placement flags are checked in sequence, so if several are set the last true one
-        // wins. The top placements leave adBackgroundY unchanged.
+        // wins.
         if (LeftTop)
         {
             adX = (marginOverall + marginLeft) * myProportion;
             adY = (marginOverall + marginTop) * myProportion;
+            adBackgroundY = adY;
         }
         if (MiddleTop)
         {
             adX = placingx - ((houseAdBannerSizeWidth / 2) * myProportion);
             adY = (marginOverall + marginTop) * myProportion;
+            adBackgroundY = adY;
         }
         if (RightTop)
         {
             adX = sWidth - ((houseAdBannerSizeWidth + marginOverall + marginRight) * myProportion);
             adY = (marginOverall + marginTop) * myProportion;
+            adBackgroundY = adY;
         }
         if (LeftMiddle)
         {

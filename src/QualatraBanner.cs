@@ -130,6 +130,7 @@ public class QualatraBanner : MonoBehaviour {
 				if(printDebug) Debug.Log ("QualatraBanner showbanner=true");
 				timerForReload = Time.realtimeSinceStartup;
 				StartCoroutine (createBanner ());
+				_bannerCreated = true;
 			}
 		}
 	}
@@ -183,6 +184,7 @@ public class QualatraBanner : MonoBehaviour {
 		// A query like "a=1&b=2" becomes two form fields, a=1 and b=2. Parts with an empty key, as
 		// from "&&" or a trailing "&", are skipped.
 		string[] postArray = postQuery.Split ("&"[0]);
+		form = new WWWForm();
 		foreach (string parameter in postArray) {
 			string[] parameterSplit = parameter.Split ("="[0]);
 			if(parameterSplit[0] != string.Empty) form.AddField(parameterSplit[0], parameterSplit[1]);
@@ -207,6 +209,7 @@ public class QualatraBanner : MonoBehaviour {
 			// 8-4=4 and the result is "c.pl".
 			int cutIndex = myPictureName.Length - (myPictureName.LastIndexOf("/")+1);
 			myPictureName = myPictureName.Substring(myPictureName.LastIndexOf("/")+1, cutIndex);
+			Destroy(tempImage);
 			tempImage = new Texture2D(320, 50, TextureFormat.ARGB32, false);
 			tempImage.LoadImage(myURL.response.Bytes);
 			tempImage.wrapMode = TextureWrapMode.Clamp;
@@ -230,21 +233,23 @@ public class QualatraBanner : MonoBehaviour {
 			if (LeftTop) {
 				adX = (marginOverall + marginLeft) * myProportion;
 				adY = (marginOverall + marginTop) * myProportion;
+				adBackgroundY = adY;
 			}
 			if (MiddleTop) {
 				// Only the icon half width is scaled; placingx is already in screen pixels.
 				adX = (placingx) - (iconSizeWidth / 2) * myProportion;
 				adY = (marginOverall + marginTop) * myProportion;
+				adBackgroundY = adY;
 			}
 			if (RightTop) {
 				adX = sWidth - (iconSizeWidth + marginOverall + marginRight) * myProportion;
 				adY = (marginOverall + marginTop) * myProportion;
+				adBackgroundY = adY;
 			}
 			if (LeftMiddle) {
 				adX = (marginOverall + marginLeft) * myProportion;
 				adY = (placingy)  - (iconSizeHeight / 2) * myProportion;
-				// The dark strip follows adY for every placement except the top ones. For those it
-				// keeps its earlier value.
+				// The dark strip follows adY for every placement.
 				adBackgroundY = adY;
 			}
 			if (Middle) {
@@ -362,9 +367,14 @@ public class QualatraBanner : MonoBehaviour {
 	}
 
 	IEnumerator getRedirect(string url, string query) {
-		// The picture name goes both into the query string and into the redirect_id field.
+		// The picture name goes both into the query string and into the redirect_id field, added
+		// to a new form with the icon request's fields.
 		url = url +"?"+ query;
-		formRedirect = form;
+		formRedirect = new WWWForm();
+		foreach (string parameter in GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_query.Split ("&"[0])) {
+			string[] parameterSplit = parameter.Split ("="[0]);
+			if(parameterSplit[0] != string.Empty) formRedirect.AddField(parameterSplit[0], parameterSplit[1]);
+		}
 		formRedirect.AddField("redirect_id", query);
 		HTTP.Request myURL = new HTTP.Request(url, formRedirect);
 		myURL.Send();

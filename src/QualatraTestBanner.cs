@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Draws a house-ad banner stretched to the screen width; only one instance survives scene loads.
+/// Draws a house-ad banner as wide as the screen's shorter side, in either orientation, on a
+/// full-width strip; only one instance survives scene loads.
 /// </summary>
 public class QualatraTestBanner : MonoBehaviour {
 	
@@ -97,16 +98,19 @@ public class QualatraTestBanner : MonoBehaviour {
 		if(LeftTop){
 			adX = (marginOverall+marginLeft)*myProportion;
 			adY = (marginOverall+marginTop)*myProportion;
+			adBackgroundY = adY;
 		}
 		if(MiddleTop){
 			adX = placingx - (houseAdBannerSizeWidth/2.0f)*myProportion;
 			adY = (marginOverall+marginTop)*myProportion;
+			adBackgroundY = adY;
 		}
 		if(RightTop){
 			// Right and bottom edges subtract size plus margins, all scaled by the same factor,
 			// from the screen extent.
 			adX = sWidth-(houseAdBannerSizeWidth+marginOverall+marginRight)*myProportion;
 			adY = (marginOverall+marginTop)*myProportion;
+			adBackgroundY = adY;
 		}
 		
 		if(LeftMiddle){

@@ -164,6 +164,7 @@ public class appSpot : MonoBehaviour {
 		// Each "&"-separated pair is added as a form field. A pair with no "=" throws when index 1
 		// is read. An empty key, as from a trailing "&", is skipped.
 		string[] postArray = postQuery.Split("&"[0]);
+		form = new WWWForm();
 		foreach(string parameter in postArray) {
 			string[] parameterSplit = parameter.Split("="[0]);
 			
@@ -200,6 +201,7 @@ public class appSpot : MonoBehaviour {
 			int cutIndex = myPictureName.Length - (myPictureName.LastIndexOf("/")+ 1);
 			myPictureName = myPictureName.Substring(myPictureName.LastIndexOf("/") + 1, cutIndex);
 			
+			Destroy(tempImage);
 			tempImage = new Texture2D(128, 128, TextureFormat.ARGB32, false);
 			tempImage.LoadImage(myURL.response.Bytes);
 			tempImage.wrapMode = TextureWrapMode.Clamp;
@@ -393,9 +395,14 @@ public class appSpot : MonoBehaviour {
 	IEnumerator getRedirect(string url, string query) {
 		url += "?" + query;
 		
-		// This is the same WWWForm object, not a copy, so redirect_id is added to the icon form as
-		// well and goes out again with later requests.
-		formRedirect = form;
+		// A new form with the icon request's fields and redirect_id, so the icon form keeps its own.
+		formRedirect = new WWWForm();
+		foreach(string parameter in GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_query.Split("&"[0])) {
+			string[] parameterSplit = parameter.Split("="[0]);
+			if(parameterSplit[0] != string.Empty) {
+				formRedirect.AddField (parameterSplit[0], parameterSplit[1]);
+			}
+		}
 		formRedirect.AddField("redirect_id", query);
 		
 		HTTP.Request myURL = new HTTP.Request(url, formRedirect);

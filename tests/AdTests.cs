@@ -220,17 +220,19 @@ public class AdTests
 				banner.backgroundTexture = new Texture2D(64, 64);
 			});
 			var icon = new Rect(160, 405, 480, 75);
-			// Start and the first Update each ask for the picture.
-			AdWeb.Until(() => Host.GuiDrawn.Any(d => d.rect == icon) && web.Asked(AdWeb.HouseAd).Length == 2);
-			Assert.Equal(2, web.Asked(AdWeb.HouseAd).Length);
-			Assert.Contains("app_id=7", web.Asked(AdWeb.HouseAd)[0].Body);
+			// Start asks for the picture, once.
+			AdWeb.Until(() => Host.GuiDrawn.Any(d => d.rect == icon));
+			Assert.Contains("app_id=7", web.Asked(AdWeb.HouseAd).Single().Body);
 
 			Host.Click(400, 40);
 			AdWeb.Until(() => Host.OpenedUrls.Count > 0);
 			Assert.Equal("market://details?id=com.example.boss", Host.OpenedUrls.Single());
 			Assert.Equal("houseads.pl", web.Asked(AdWeb.Redirect)[0].Query);
-			Assert.Contains("redirect_id=houseads.pl", web.Asked(AdWeb.Redirect)[0].Body);
 			Assert.True(banner.bannerShowed);
+			// A second tap sends the same fields again, not a second redirect_id.
+			Host.Click(400, 40);
+			AdWeb.Until(() => Host.OpenedUrls.Count > 1);
+			Assert.All(web.Asked(AdWeb.Redirect), r => Assert.Equal("app_id=7&lang=de&redirect_id=houseads.pl", r.Body));
 
 			Host.Click(50, 480 - 175);   // "Hide Banner"
 			Host.Frames(2);
@@ -240,8 +242,8 @@ public class AdTests
 			Assert.Contains(Host.GuiDrawn, d => d.rect == icon);
 
 			banner.waitTimeNextReload = 0f;   // the reload timer, in real time, is up
-			AdWeb.Until(() => web.Asked(AdWeb.HouseAd).Length > 2);
-			Assert.True(web.Asked(AdWeb.HouseAd).Length > 2);
+			AdWeb.Until(() => web.Asked(AdWeb.HouseAd).Length > 1);
+			Assert.DoesNotContain("redirect_id", web.Asked(AdWeb.HouseAd)[1].Body);
 		}
 	}
 
