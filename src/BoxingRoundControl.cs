@@ -314,33 +314,39 @@ public class BoxingRoundControl : MonoBehaviour {
 			ScoreControl = GameObject.FindGameObjectWithTag("ScoreHandler").GetComponent<ScoreHandler>();
 			Score = GameObject.FindGameObjectWithTag("ScoreUILabel").GetComponent<UILabel>();
 			ScoreObj.SetActive(false);
+			int best = 0;
 			if(GameType == "Boxing")
 			{
 				Scoreing = ScoreControl.Score;
 				// A game type with no matching branch leaves Scoreing at its previous value, which
 				// is then shown as the high score.
 				if(Scoreing > HighScoreValueBoxing) PlayerPrefs.SetInt("HSBox", Scoreing);
+				best = HighScoreValueBoxing;
 			}
 			if(GameType == "Throwing")
 			{
 				Scoreing = ScoreControl.Score; 
 				if(Scoreing > HighScoreValueTrow) PlayerPrefs.SetInt("HSTrow", Scoreing);
+				best = HighScoreValueTrow;
 			}
 			if(GameType == "Watering")
 			{
 				Scoreing = ScoreControl.Score;
 				if(Scoreing > HighScoreValueWater) PlayerPrefs.SetInt("HSWater", Scoreing);
+				best = HighScoreValueWater;
 			}
 			if(GameType == "Mole")
 			{
 				MoleBoardHandler.m_gameOver = true;
 				Scoreing = ScoreControl.Score;
 				if(Scoreing > HighScoreValueMole) PlayerPrefs.SetInt("HSMole", Scoreing);
+				best = HighScoreValueMole;
 			}
 			if(GameType == "Eimer")
 			{
 				Scoreing = ScoreControl.Score;
 				if(Scoreing > HighScoreValueEimer) PlayerPrefs.SetInt("HSEimer", Scoreing);
+				best = HighScoreValueEimer;
 			}
 			EndScore.text = Score.text;
 			ScoreScreen.SetActive(true);
@@ -348,7 +354,6 @@ public class BoxingRoundControl : MonoBehaviour {
 			EimerButtons.SetActive(false);
 			RoundLabelTime.SetActive(false);
 			// This label shows the best saved for the game type, this round included.
-			int best = GameType == "Boxing" ? HighScoreValueBoxing : GameType == "Throwing" ? HighScoreValueTrow : GameType == "Watering" ? HighScoreValueWater : GameType == "Mole" ? HighScoreValueMole : GameType == "Eimer" ? HighScoreValueEimer : 0;
 			HighScore.text = Mathf.Max(Scoreing, best).ToString();
 		}
 	}
