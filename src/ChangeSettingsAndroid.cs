@@ -6,7 +6,7 @@ using UnityEngine;
 public class ChangeSettingsAndroid : MonoBehaviour {
 	
 	public QualatraAdMobAndroidAdapter.bannerFormat selectedBanner;
-	public AdMobAdPlacement placement = AdMobAdPlacement.BOTTOM_CENTER;
+	public AdMobAdPlacement placement = AdMobAdPlacement.BottomCenter;
 	
 	public bool setPublisherIds = false;
 	public string adMobPublisherId;

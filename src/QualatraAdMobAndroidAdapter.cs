@@ -28,7 +28,7 @@ public class QualatraAdMobAndroidAdapter : MonoBehaviour
 
 	private bool _bannerCreated = false;
 
-	[SerializeField] public AdMobAdPlacement placement = AdMobAdPlacement.BOTTOM_CENTER;
+	[SerializeField] public AdMobAdPlacement placement = AdMobAdPlacement.BottomCenter;
 	
 	public int[] dontShowBannerOnLevel;
 
@@ -100,19 +100,19 @@ public class QualatraAdMobAndroidAdapter : MonoBehaviour
 		AdMobAndroid.hideBanner(true);
 		
 		if(selectedBanner == bannerFormat.phone320x50)
-			AdMobAndroid.createBanner(AdMobAndroidAd.BANNER_320x50,placement);
+			AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50,placement);
 		
 		if(selectedBanner==bannerFormat.tablet300x250)
-			AdMobAndroid.createBanner(AdMobAndroidAd.IAB_MRECT,placement);
+			AdMobAndroid.createBanner(AdMobAndroidAd.tablet300x250,placement);
 
 		if(selectedBanner==bannerFormat.tablet468x60)
-			AdMobAndroid.createBanner(AdMobAndroidAd.IAB_BANNER,placement);
+			AdMobAndroid.createBanner(AdMobAndroidAd.tablet468x60,placement);
 
 		if(selectedBanner==bannerFormat.tablet728x90)
-			AdMobAndroid.createBanner(AdMobAndroidAd.IAB_LEADERBOARD,placement);
+			AdMobAndroid.createBanner(AdMobAndroidAd.tablet728x90,placement);
 	
 		if(selectedBanner==bannerFormat.smartBanner)
-			AdMobAndroid.createBanner(AdMobAndroidAd.SMART_BANNER,placement);
+			AdMobAndroid.createBanner(AdMobAndroidAd.smartBanner,placement);
 
 		if(selectedBanner==bannerFormat.qualatraSmartBanner)
 		{
@@ -132,19 +132,19 @@ public class QualatraAdMobAndroidAdapter : MonoBehaviour
 				if(Mathf.Sqrt(Mathf.Pow(widthInch,2)+Mathf.Pow(heightInch,2)) < 6.5f)
 				{
 					// show phone size banner
-					AdMobAndroid.createBanner(AdMobAndroidAd.BANNER_320x50,placement);
+					AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50,placement);
 				}
 				else
 				{
 					// show smart banner
-					AdMobAndroid.createBanner(AdMobAndroidAd.SMART_BANNER,placement);
+					AdMobAndroid.createBanner(AdMobAndroidAd.smartBanner,placement);
 				}
 
 			}
 			else
 			{
 				// show smart banner
-				AdMobAndroid.createBanner(AdMobAndroidAd.SMART_BANNER,placement);
+				AdMobAndroid.createBanner(AdMobAndroidAd.smartBanner,placement);
 			}
 		}
 	}

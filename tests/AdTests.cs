@@ -114,7 +114,7 @@ public class AdTests
 			Host.Frame();
 			Assert.Equal(0, ads.GetActualActiveBanner());
 			Assert.False(ads.QualatraBanner.activeSelf);
-			Assert.Equal(AdMobAndroidAd.BANNER_320x50, AdMobAndroid.banner);
+			Assert.Equal(AdMobAndroidAd.phone320x50, AdMobAndroid.banner);
 			Assert.False(AdMobAndroid.bannerHidden);
 
 			Offline(true);
@@ -254,7 +254,7 @@ public class AdTests
 		AdMobAndroid.banner = null;
 		Stage.Load("WrakMaster", () => Adapter(new int[0], true));
 		Host.Frame();
-		Assert.Equal(AdMobAndroidAd.BANNER_320x50, AdMobAndroid.banner);
+		Assert.Equal(AdMobAndroidAd.phone320x50, AdMobAndroid.banner);
 		Assert.Empty(Host.Exceptions);
 
 		Stage.Load("WrakMaster", () =>
@@ -274,17 +274,17 @@ public class AdTests
 		Host.Frames(2);
 		var admob = (QualatraAdMobAndroidAdapter)UnityEngine.Object.FindObjectOfType(typeof(QualatraAdMobAndroidAdapter));
 		Assert.Equal("pub-main", AdMobAndroid.publisherId);
-		Assert.Equal(AdMobAndroidAd.BANNER_320x50, AdMobAndroid.banner);
+		Assert.Equal(AdMobAndroidAd.phone320x50, AdMobAndroid.banner);
 		Assert.False(AdMobAndroid.bannerHidden);
 
 		android.view.Display.dpi = 160;   // an 8.6 inch tablet
 		admob.createBanner();
-		Assert.Equal(AdMobAndroidAd.SMART_BANNER, AdMobAndroid.banner);
+		Assert.Equal(AdMobAndroidAd.smartBanner, AdMobAndroid.banner);
 
 		Application.LoadLevel(1);
 		Host.Frames(2);
 		Assert.Same(admob, Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(QualatraAdMobAndroidAdapter))));
-		Assert.Equal(AdMobAndroidAd.IAB_LEADERBOARD, AdMobAndroid.banner);
+		Assert.Equal(AdMobAndroidAd.tablet728x90, AdMobAndroid.banner);
 		Assert.True(AdMobAndroid.bannerHidden);
 
 		Application.LoadLevel(0);

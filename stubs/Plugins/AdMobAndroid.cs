@@ -7,16 +7,16 @@ using UnityEngine;
 
 public enum AdMobAndroidAd
 {
-	BANNER_320x50,
-	IAB_MRECT,
-	IAB_BANNER,
-	IAB_LEADERBOARD,
-	SMART_BANNER
+	phone320x50,
+	tablet300x250,
+	tablet468x60,
+	tablet728x90,
+	smartBanner
 }
 
 public enum AdMobAdPlacement
 {
-	BOTTOM_CENTER
+	BottomCenter
 }
 
 public class AdMobAndroid
