@@ -430,7 +430,7 @@ public class AdPlayer : MonoBehaviour {
 			
 			if (MessageBackObject)
 			{
-				MessageBackObject.SendMessage("QualatraVideoAdFinished", (bool)adSeen, SendMessageOptions.DontRequireReceiver);
+				MessageBackObject.SendMessage("QualatraVideoAdFinished", adSeen, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -501,7 +501,7 @@ public class AdPlayer : MonoBehaviour {
 			AudioListener.pause = false;
 			if (MessageBackObject)
 			{
-				MessageBackObject.SendMessage("QualatraVideoAdFinished", (bool)adSeen, SendMessageOptions.DontRequireReceiver);
+				MessageBackObject.SendMessage("QualatraVideoAdFinished", adSeen, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -813,7 +813,7 @@ public class AdPlayer : MonoBehaviour {
 			//ggf submethod im aufrufenen Script abfragen und dann eventuelle variablen mitübergeben
 			if (MessageBackObject)
 			{
-				MessageBackObject.SendMessage("QualatraVideoAdFinished", (bool)adSeen, SendMessageOptions.DontRequireReceiver);
+				MessageBackObject.SendMessage("QualatraVideoAdFinished", adSeen, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		

@@ -310,7 +310,7 @@ public class QualatraAdsManager : MonoBehaviour
                         Debug.Log("APPLIST==>> " + myAdsPriorityListResult.response.Text);
                     }
 
-                    myAdsPriorityList = myAdsPriorityListResult.response.Text.ToString();
+                    myAdsPriorityList = myAdsPriorityListResult.response.Text;
                     this.listReceived = true;
                 }
                 else
@@ -686,7 +686,7 @@ public class QualatraAdsManager : MonoBehaviour
         placingy = sHeigth / 2;
         float h = (float)Screen.height / (float)houseAdBanner.height;
         float w = (float)Screen.width / (float)houseAdBanner.width;
-        if ((float)Screen.height < (float)Screen.width)
+        if (Screen.height < Screen.width)
         {
             h = (float)Screen.height / (float)houseAdBanner.width;
             w = (float)Screen.width / (float)houseAdBanner.height;

@@ -294,11 +294,11 @@ public class QualatraBanner : MonoBehaviour {
 		if (showTestGUIButtons) {
 			// Update sets showBannerInThisLevel back to true each frame while bannerActive holds,
 			// so Hide has to clear bannerActive too.
-			if(GUI.Button(new Rect(0, 150, (int)(Screen.width/4), 50), "Hide Banner")) {
+			if(GUI.Button(new Rect(0, 150, Screen.width/4, 50), "Hide Banner")) {
 				showBannerInThisLevel = false;
 				bannerActive= false;
 			}
-			if(GUI.Button(new Rect(0, 205, (int)(Screen.width/4), 50), "Show Banner")) {
+			if(GUI.Button(new Rect(0, 205, Screen.width/4, 50), "Show Banner")) {
 				bannerActive = true;
 				showBannerInThisLevel = true;
 			}
@@ -356,7 +356,7 @@ public class QualatraBanner : MonoBehaviour {
 			}
 			GUI.depth = setToFront;
 			//rotate the image
-			Vector2 pivot = new Vector2((int)(Screen.width/2), (int)(Screen.height/2));
+			Vector2 pivot = new Vector2(Screen.width/2, Screen.height/2);
 			// Drawn centred at one fifth of the fit-to-screen size. The background is drawn before
 			// the rotation, so only the symbol turns.
 			GUI.DrawTexture(new Rect (Screen.width / 2 - loadImage.width / 2 * howmuchPixel / 5, Screen.height / 2 - loadImage.height / 2 * howmuchPixel / 5, loadImage.width * howmuchPixel / 5, loadImage.height * howmuchPixel / 5), backgroundTexture);
