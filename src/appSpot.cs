@@ -353,15 +353,15 @@ public class appSpot : MonoBehaviour {
 		if (loading == true) {
 			// The spinner is sized to one fifth of loadImage fitted to the screen, and it turns 30
 			// degrees every 0.1 seconds.
-			float jc1 = (float)Screen.height / (float)loadImage.height;
-			float jc2 = (float)Screen.width / (float)loadImage.width;
-			float wj1 = 0;
+			float tempProportionHeight = (float)Screen.height / (float)loadImage.height;
+			float tempProportionWidth = (float)Screen.width / (float)loadImage.width;
+			float howmuchPixel = 0;
 			
 			//check what is ratio
-			if (jc1 < jc2) {
-				wj1 = jc1;
+			if (tempProportionHeight < tempProportionWidth) {
+				howmuchPixel = tempProportionHeight;
 			} else {
-				wj1 = jc2;
+				howmuchPixel = tempProportionWidth;
 			}
 			
 			
@@ -381,11 +381,11 @@ public class appSpot : MonoBehaviour {
 			GUI.depth = setToFront;
 			Vector2 pivot = new Vector2(Screen.width/2,(Screen.height)/2);
 			
-			GUI.DrawTexture(new Rect(Screen.width/2f-(loadImage.width/2f*wj1/5), Screen.height/2f-(loadImage.height/2f*wj1/5), loadImage.width*wj1/5, loadImage.height*wj1/5), backgroundTexture, ScaleMode.ScaleToFit, true, 0.0F); // x, y macht center, width, height, Bild Name
+			GUI.DrawTexture(new Rect(Screen.width/2f-(loadImage.width/2f*howmuchPixel/5), Screen.height/2f-(loadImage.height/2f*howmuchPixel/5), loadImage.width*howmuchPixel/5, loadImage.height*howmuchPixel/5), backgroundTexture, ScaleMode.ScaleToFit, true, 0.0F); // x, y macht center, width, height, Bild Name
 			// Only the loadImage is rotated. The background is drawn before the pivot rotation is
 			// applied.
 			GUIUtility.RotateAroundPivot(rotAngle, pivot);
-			GUI.DrawTexture(new Rect(Screen.width/2f-(loadImage.width/2f*wj1/5), Screen.height/2f-(loadImage.height/2f*wj1/5), loadImage.width*wj1/5, loadImage.height*wj1/5), loadImage, ScaleMode.ScaleToFit, true, 0.0F); // x, y macht center, width, height, Bild Name
+			GUI.DrawTexture(new Rect(Screen.width/2f-(loadImage.width/2f*howmuchPixel/5), Screen.height/2f-(loadImage.height/2f*howmuchPixel/5), loadImage.width*howmuchPixel/5, loadImage.height*howmuchPixel/5), loadImage, ScaleMode.ScaleToFit, true, 0.0F); // x, y macht center, width, height, Bild Name
 			
 			// Restore the matrix
 			GUI.matrix = oldMatrix2;

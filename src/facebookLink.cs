@@ -56,13 +56,13 @@ public class facebookLink : MonoBehaviour {
 	void Start () {
 		// Scales by the smaller screen-to-texture ratio, so margins and iconSize are given in
 		// texture pixel units.
-		float jc1 = (float)Screen.height / (float)facebookIcon.height;
-		float jc2 = (float)Screen.width / (float)facebookIcon.width;
+		float myProportionheight = (float)Screen.height / (float)facebookIcon.height;
+		float myProportionwidth = (float)Screen.width / (float)facebookIcon.width;
 		
-		if (jc1 < jc2) {
-			myProportion = jc1;
+		if (myProportionheight < myProportionwidth) {
+			myProportion = myProportionheight;
 		} else {
-			myProportion = jc2;	
+			myProportion = myProportionwidth;	
 		}
 		
 		
