@@ -378,9 +378,9 @@ public class QualatraAdsManager : MonoBehaviour
                 Debug.Log("-" + priorityAdsProviderCodeArray.Length);
             }
             // i mirrors the foreach position, so each GetValue(i) reads the same element as
-            // mystring.
+            // providerCode.
             int i = 0;
-            foreach (int mystring in priorityAdsProviderCodeArray)
+            foreach (int providerCode in priorityAdsProviderCodeArray)
             {
                 // As in the server list, the first provider started ends the walk.
                 if (stopCheckPriority) break;
