@@ -1079,22 +1079,22 @@ public class AdPlayer : MonoBehaviour {
 		
 		bool enableCommercialAvoidance = false;
 
-        string [] oldentAppContentUrl = {"Arts & Entertainment","Style & Fashion","Education","Family & Parenting"};
-		string [] oldentDogoContentUrl = {"Pets","Style & Fashion","Fodo & Drink"};
-		string [] oldentCatContentUrl = {"Cats","Birds","Dogs","Beauty"};
+        string [] appContentCategories = {"Arts & Entertainment","Style & Fashion","Education","Family & Parenting"};
+		string [] dogoContentCategories = {"Pets","Style & Fashion","Fodo & Drink"};
+		string [] catContentCategories = {"Cats","Birds","Dogs","Beauty"};
 		
 		if (BrightRollCategories == BrightRollIntCategories.Entertainment)
 		{
-			oldentAppContentUrl = new string[]{"Arts & Entertainment","Movies","Music","Celebrity Fan/Gossip"};	
-			oldentDogoContentUrl = new string[]{"Pets","Style & Fashion"};
-			oldentCatContentUrl = new string[]{"Cats","Birds","Dogs","Beauty"};
+			appContentCategories = new string[]{"Arts & Entertainment","Movies","Music","Celebrity Fan/Gossip"};	
+			dogoContentCategories = new string[]{"Pets","Style & Fashion"};
+			catContentCategories = new string[]{"Cats","Birds","Dogs","Beauty"};
 		}
 	
 		if (BrightRollCategories == BrightRollIntCategories.GunFight)
 		{
-			oldentAppContentUrl = new string[]{"Arts & Entertainment","U.S. Military","Education","Health & Fitness","Paintball","Movies"};	
-			oldentDogoContentUrl = new string[]{"U.S. Military","Pets","Style & Fashion","Automotive","Business","Careers","Video & Computer Games","Card Games","Roleplaying Games"};
-			oldentCatContentUrl = new string[]
+			appContentCategories = new string[]{"Arts & Entertainment","U.S. Military","Education","Health & Fitness","Paintball","Movies"};	
+			dogoContentCategories = new string[]{"U.S. Military","Pets","Style & Fashion","Automotive","Business","Careers","Video & Computer Games","Card Games","Roleplaying Games"};
+			catContentCategories = new string[]
 			{
 				"U.S. Military",
 				"Pets",
@@ -1110,14 +1110,14 @@ public class AdPlayer : MonoBehaviour {
 		
 		if (BrightRollCategories == BrightRollIntCategories.Man)
 		{
-			oldentAppContentUrl = new string[]{"Arts & Entertainment","Health & Fitness","Hobbies & Interests","Society","Sports","Men's Health","Movies"};	
-			oldentDogoContentUrl = new string[]{"Society","Style & Fashion","Automotive","Business","Careers","Video & Computer Games","Card Games","Roleplaying Games"};
-			oldentCatContentUrl = new string[]{"Dogs","Automotive","Business","Careers","Video & Computer Games","Card Games","Roleplaying Games"};
+			appContentCategories = new string[]{"Arts & Entertainment","Health & Fitness","Hobbies & Interests","Society","Sports","Men's Health","Movies"};	
+			dogoContentCategories = new string[]{"Society","Style & Fashion","Automotive","Business","Careers","Video & Computer Games","Card Games","Roleplaying Games"};
+			catContentCategories = new string[]{"Dogs","Automotive","Business","Careers","Video & Computer Games","Card Games","Roleplaying Games"};
 		}
 		
 		if (BrightRollCategories == BrightRollIntCategories.TalkingKids)
 		{
-			oldentAppContentUrl = new string[]
+			appContentCategories = new string[]
 			{
 				"Arts & Entertainment",
 				"Education",
@@ -1133,7 +1133,7 @@ public class AdPlayer : MonoBehaviour {
 				"Special Needs Kids",
 				"Science"
 			};	
-			oldentDogoContentUrl = new string[]
+			dogoContentCategories = new string[]
 			{
 				"Arts & Entertainment",
 				"Education",
@@ -1149,7 +1149,7 @@ public class AdPlayer : MonoBehaviour {
 				"Special Needs Kids",
 				"Science"
 			};
-			oldentCatContentUrl = new string[]
+			catContentCategories = new string[]
 			{
 				"Arts & Entertainment",
 				"Education",
@@ -1170,15 +1170,15 @@ public class AdPlayer : MonoBehaviour {
 		if (BrightRollCategories == BrightRollIntCategories.WomenLifestyle)
 		{
 
-			oldentAppContentUrl = new string[]{"Arts & Entertainment","Style & Fashion","Travel","Health & Fitness","Movies"};
-			oldentDogoContentUrl = new string[]{"Pets","Style & Fashion","Women's Health","Weight Loss"};
-			oldentCatContentUrl = new string[]{"Cats","Birds","Dogs","Beauty","Jewelry","Fashion","Clothing","Beauty","Accessories","Food & Drink","Careers"};
+			appContentCategories = new string[]{"Arts & Entertainment","Style & Fashion","Travel","Health & Fitness","Movies"};
+			dogoContentCategories = new string[]{"Pets","Style & Fashion","Women's Health","Weight Loss"};
+			catContentCategories = new string[]{"Cats","Birds","Dogs","Beauty","Jewelry","Fashion","Clothing","Beauty","Accessories","Food & Drink","Careers"};
 		}
 		
 		
 		brightRollIntent = new AndroidJavaClass ("com.kauf.marketing.BrightRoll");
 		
-		brightRollIntent.CallStatic("setPreferences", useWIFIOnly,placementId,placementIdTablet,appStoreUrl,enableCommercialAvoidance,oldentAppContentUrl,oldentDogoContentUrl,oldentCatContentUrl);
+		brightRollIntent.CallStatic("setPreferences", useWIFIOnly,placementId,placementIdTablet,appStoreUrl,enableCommercialAvoidance,appContentCategories,dogoContentCategories,catContentCategories);
 		
 		brightRollIntent.CallStatic("init");
 		
