@@ -845,8 +845,7 @@ public class QualatraAdsManager : MonoBehaviour
 
         if (this.activeBanner >= 0)
         {
-            // Reads the name by the stored, already decremented value. This is one element later
-            // than the name checkAds logs for the same code.
+            // Reads the name by the stored, already decremented value.
             temp = priorityAdsProviderNameArray[this.activeBanner].ToString();
         }
 
