@@ -310,7 +310,7 @@ public class QualatraAdsManager : MonoBehaviour
                         Debug.Log("APPLIST==>> " + myAdsPriorityListResult.response.Text);
                     }
 
-                    myAdsPriorityList = myAdsPriorityListResult.response.Text.ToString();
+                    myAdsPriorityList = myAdsPriorityListResult.response.Text;
                     this.listReceived = true;
                 }
                 else
@@ -378,9 +378,9 @@ public class QualatraAdsManager : MonoBehaviour
                 Debug.Log("-" + priorityAdsProviderCodeArray.Length);
             }
             // i mirrors the foreach position, so each GetValue(i) reads the same element as
-            // mystring.
+            // providerCode.
             int i = 0;
-            foreach (int mystring in priorityAdsProviderCodeArray)
+            foreach (int providerCode in priorityAdsProviderCodeArray)
             {
                 // As in the server list, the first provider started ends the walk.
                 if (stopCheckPriority) break;
@@ -686,7 +686,7 @@ public class QualatraAdsManager : MonoBehaviour
         placingy = sHeigth / 2;
         float h = (float)Screen.height / (float)houseAdBanner.height;
         float w = (float)Screen.width / (float)houseAdBanner.width;
-        if ((float)Screen.height < (float)Screen.width)
+        if (Screen.height < Screen.width)
         {
             h = (float)Screen.height / (float)houseAdBanner.width;
             w = (float)Screen.width / (float)houseAdBanner.height;
@@ -845,8 +845,7 @@ public class QualatraAdsManager : MonoBehaviour
 
         if (this.activeBanner >= 0)
         {
-            // Reads the name by the stored, already decremented value. This is one element later
-            // than the name checkAds logs for the same code.
+            // Reads the name by the stored, already decremented value.
             temp = priorityAdsProviderNameArray[this.activeBanner].ToString();
         }
 
