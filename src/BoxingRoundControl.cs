@@ -246,8 +246,7 @@ public class BoxingRoundControl : MonoBehaviour {
 			CountdownLabel.SetActive(false);
 			// The cast truncates, so 9.8 seconds left shows as "9 sec." and the last fraction of a
 			// second shows "0 sec.".
-			int RROUNDTIME = (int)currentRoundTime;
-			RoundLabelTextTime.text = RROUNDTIME.ToString() + " sec.";
+			RoundLabelTextTime.text = ((int)currentRoundTime).ToString() + " sec.";
 			currentRoundTime -= Time.deltaTime;
 			
 			if(GameType == "Boxing")
