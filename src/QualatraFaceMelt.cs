@@ -248,8 +248,7 @@ public class QualatraFaceMelt : MonoBehaviour {
 			// The media scan makes the file visible in the gallery. A Share result of 0 triggers
 			// an extra Discard.
 			scanner.CallStatic("MediaScanner", filedestination, "image/png");
-			int FeedBack = scanner.CallStatic<int>("Share",filedestination, "image/png");
-			if (FeedBack == 0)
+			if (scanner.CallStatic<int>("Share",filedestination, "image/png") == 0)
 			{Discard();}
 		}
 		
