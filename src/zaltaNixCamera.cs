@@ -57,7 +57,8 @@ public class zaltaNixCamera : MonoBehaviour
     void Start()
     {
 		TakeSnapShot.SetActive(true);
-        // With no camera, webCam stays null and every later webCam call in camera mode throws.
+        // With no camera, webCam stays null: Update then waits, and the other webCam calls in
+        // camera mode throw.
         if (WebCamTexture.devices.Length != 0)
         {
             devices = WebCamTexture.devices;
