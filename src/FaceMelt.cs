@@ -128,7 +128,7 @@ public class FaceMelt : MonoBehaviour {
 		WrapManager.HideSetButtons ();
 		Meltscale.DisableHandlers ();
 
-		// Restores the exact positions recorded in Start. Any earlier Translate or random offset
+		// Restores the exact positions recorded in Start. Any earlier preset, drag or random offset
 		// is discarded.
 		ForHead.transform.position = new Vector3 (ForHeadNullPosition.x, ForHeadNullPosition.y, ForHeadNullPosition.z); 
 		REye.transform.position = new Vector3 (REyeStartNullPosition.x, REyeStartNullPosition.y, REyeStartNullPosition.z); 
