@@ -82,7 +82,7 @@ public class loadingActivityIndicator : MonoBehaviour {
 			// More negative than the banner's -1000000, so this is drawn in front of it.
 			GUI.depth = setToFront;
 			//rotate the symbol
-			Vector2 pivot = new Vector2((int)(Screen.width/2), (int)(Screen.height/2));
+			Vector2 pivot = new Vector2(Screen.width/2, Screen.height/2);
 			GUI.DrawTexture(new Rect (Screen.width / 2 - loadImage.width / 2 * myProportion / 5, Screen.height / 2 - loadImage.height / 2 * myProportion / 5, loadImage.width * myProportion / 5, loadImage.height * myProportion / 5), backgroundTexture);
 			GUIUtility.RotateAroundPivot(rotAngle, pivot);
 			GUI.DrawTexture(new Rect (Screen.width / 2 - loadImage.width / 2 * myProportion / 5, Screen.height / 2 - loadImage.height / 2 * myProportion / 5, loadImage.width * myProportion / 5, loadImage.height * myProportion / 5), loadImage);
