@@ -24,8 +24,7 @@ namespace JalbeNor{
 		
 		void Awake()
 		{
-			Object[] objs = FindObjectsOfType(GetType());
-			if (objs.Length >= 2)
+			if (FindObjectsOfType(GetType()).Length >= 2)
 			{
 				Destroy(gameObject);
 			}
@@ -118,8 +117,7 @@ namespace JalbeNor{
 				if((GameObject.Find("ENTRY_PAGE_PORTRAIT") || GameObject.Find("ENTRY_PAGE_LANDSCAPE")) &&
 					GameObject.Find("ENTRY_PAGE_TOOL") && (!GameObject.Find("LEVEL_MANAGER_TOOL") || GameObject.Find("LEVEL_MANAGER_TOOL"))){
 					if(printDebug){Debug.Log("ENTRY_PAGE found");}
-					GameObject[] list = Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[];
-	            	foreach (GameObject go in list){
+					foreach (GameObject go in Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[]){
 						if("Quit Menu" == go.name || "Quit Menu Test" == go.name){
 							PlayerPrefs.SetInt("FromEnrty", 1);
 							go.SetActive(true);	
@@ -136,8 +134,7 @@ namespace JalbeNor{
 					bool isLevel_ManagerFound = false;
 					int TheGroupPagesNOTloadedYet = 0;
 					
-					GameObject[] list = Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[];
-					foreach (GameObject go in list){
+					foreach (GameObject go in Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[]){
 						// Reactivates the configured entry prefab variants found among inactive
 						// objects too, which GameObject.Find would miss.
 						if(activatePrefabInScene+"_LANDSCAPE" == go.name || activatePrefabInScene+"_PORTRAIT" == go.name || activatePrefabInScene+"_TOOL" == go.name){
@@ -227,8 +224,7 @@ namespace JalbeNor{
 					if(!LevelManager.instance.levelPage.activeSelf){
 						if(printDebug){Debug.Log("if(!LevelManager.instance.levelPage.activeSelf) -> GOTO POSTAD");}
 						if(Application.loadedLevelName.Contains("Entry_Page")){
-							GameObject[] list = Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[];
-			            	foreach (GameObject go in list){
+							foreach (GameObject go in Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[]){
 								if("Quit Menu" == go.name || "Quit Menu Test" == go.name){
 									PlayerPrefs.SetInt("FromEnrty", 1);
 									go.SetActive(true);	
