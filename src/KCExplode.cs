@@ -5,8 +5,7 @@ public class KCExplode : MonoBehaviour {
 		if (GameObject.Find("_KC Global Variable - do not destroy") && !GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().optimizeAppSlow) {
 			// Explodes and removes itself on the first frame the global object exists with
 			// optimizeAppSlow off.
-			MeshExploder me = gameObject.GetComponent<MeshExploder>();
-			me.Explode();
+			gameObject.GetComponent<MeshExploder>().Explode();
 			if (gameObject)
 				Destroy(gameObject);
 		}

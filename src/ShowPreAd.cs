@@ -85,10 +85,9 @@ public class ShowPreAd : MonoBehaviour {
 			// store button did not take.
 			if(GUI.Button(new Rect(0, 0, Screen.width, Screen.height), "2 Button")){
 				if(printDebug){Debug.Log("Load Entry Page");}
-				int fromEntry = PlayerPrefs.GetInt("FromEnrty");
 				// Coming from the entry quit menu means back was pressed to leave, so the app
 				// quits instead of going on.
-				if(fromEntry == 1){
+				if(PlayerPrefs.GetInt("FromEnrty") == 1){
 					//close Game Using Code
 					PlayerPrefs.SetInt("FromEnrty", 99);
 					StartCoroutine (QuitWait());
