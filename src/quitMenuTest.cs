@@ -84,11 +84,11 @@ public class quitMenuTest : MonoBehaviour
 		
 		// first get the correct proportion that the image will 
 		// be displayed in.
-		float v1 = (float)Screen.height / (float) imageBackground.height;
+		float proportionHeight = (float)Screen.height / (float) imageBackground.height;
 		// Screen-to-texture ratios per axis. The smaller one keeps the image inside both axes. For
-		// example, a 1280x720 screen with a 512x256 image gives v1 2.8125 and v2 2.5, so 2.5 is
+		// example, a 1280x720 screen with a 512x256 image gives proportionHeight 2.8125 and proportionWidth 2.5, so 2.5 is
 		// used.
-		float v2 = (float)Screen.width / (float) imageBackground.width;
+		float proportionWidth = (float)Screen.width / (float) imageBackground.width;
 		
 		// now get the sizeY sizeX of the image accounting for
 		// the displayed proportion and image size property.
@@ -101,13 +101,13 @@ public class quitMenuTest : MonoBehaviour
 		// that will position the image without having to call specifics
 		// then it is just a call to draw the texture with these numbers as position
 		
-		if (v1 < v2)
+		if (proportionHeight < proportionWidth)
 		{
-			myProportion = v1;
+			myProportion = proportionHeight;
 		}
 		else
 		{
-			myProportion = v2;
+			myProportion = proportionWidth;
 		}
 		createImage();
 	}
