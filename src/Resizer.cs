@@ -7,12 +7,10 @@ public class Resizer : MonoBehaviour
 	{
 		// The position is scaled along with the size, so the rect keeps its relative place.
 		Rect ret = inRect;
-		float z0 = scalarX;
-		float z1 = scalarY;
-		ret.width *= z0;
-		ret.height *= z1;
-		ret.x *= z0;
-		ret.y *= z1;
+		ret.width *= scalarX;
+		ret.height *= scalarY;
+		ret.x *= scalarX;
+		ret.y *= scalarY;
 		return ret;
 	}
 }
