@@ -12,13 +12,13 @@ public class SpawnCircle : SpawnBase
 	
 	public override GameObject spawn(GameObject enemyPrefab)
 	{
-		float productRadius = Random.Range(radius, maxRadius);
+		float randomRadius = Random.Range(radius, maxRadius);
 		float randomHeight = Random.Range(yMinHeight, yMaxHeight);
 		
 		// Every axis is overwritten below, so placement ignores this spawner's position.
 		Vector3 spawnPoint = transform.position;
-		spawnPoint.x = Mathf.Cos(m_angle * Mathf.Deg2Rad) * productRadius;
-		spawnPoint.z = Mathf.Sin(m_angle * Mathf.Deg2Rad) * productRadius;
+		spawnPoint.x = Mathf.Cos(m_angle * Mathf.Deg2Rad) * randomRadius;
+		spawnPoint.z = Mathf.Sin(m_angle * Mathf.Deg2Rad) * randomRadius;
 		spawnPoint.y = randomHeight;
 		
 		GameObject newInstance  = (GameObject)Instantiate(enemyPrefab, spawnPoint, Quaternion.identity);
