@@ -39,7 +39,7 @@ public class BaseEnemy : MonoBehaviour {
 	public virtual void preThink(){
 	}
 
-	public virtual void think(Vector3 vec, float d0, float dt){
+	public virtual void think(Vector3 vec, float distance, float dt){
 	}
 
 	public void stop(){

@@ -14,11 +14,11 @@ public class HunterKillerEnemy : BaseEnemy {
         }
 	}
 
-    public override void think(Vector3 vec, float d0, float dt){
-        if (d0 > attackRange)
+    public override void think(Vector3 vec, float distance, float dt){
+        if (distance > attackRange)
         {
             // agroRange of -1 means chase at any distance; otherwise chase only inside it.
-            if ((agroRange == -1) || (agroRange != -1 && d0 < agroRange))
+            if ((agroRange == -1) || (agroRange != -1 && distance < agroRange))
             {
                 if (rigidbody)
                 {

@@ -12,9 +12,9 @@ public class TurretEnemy : BaseEnemy {
 			m_targetPos = m_target.transform.position;
 		}
 	}
-	public override void think(Vector3 vec, float d0, float dt){
+	public override void think(Vector3 vec, float distance, float dt){
 		// Fires from the gun's own position and facing, only inside attackRange.
-		if  (d0 < attackRange) {
+		if  (distance < attackRange) {
 						if (gun) {
 								gun.fire (gun.transform.position, gun.transform.forward);
 						}
