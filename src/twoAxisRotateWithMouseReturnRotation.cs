@@ -200,8 +200,7 @@ void  Update (){
                     {
                         // Snapping writes all three Euler angles, so y and z are rewritten from
                         // their current Euler values as well.
-                        Vector3 currentRotation = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
-                        transform.eulerAngles = currentRotation;
+                        transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
                     }
                     else {
                         transform.Rotate(Vector3.right * returnSpeed * Time.deltaTime);
@@ -212,8 +211,7 @@ void  Update (){
                 {
                     if (negAngle <= acceptanceAngle)
                     {
-                        Vector3 currentRotation = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
-                        transform.eulerAngles = currentRotation;
+                        transform.eulerAngles = new Vector3(baseAngle, transform.eulerAngles.y, transform.eulerAngles.z);
                     }
                     else
                     {
@@ -254,8 +252,7 @@ void  Update (){
 
                     if (posAngle <= acceptanceAngle)
                     {
-                        Vector3 currentRotation = new Vector3(transform.eulerAngles.x, baseAngle, transform.eulerAngles.z);
-                        transform.eulerAngles = currentRotation;
+                        transform.eulerAngles = new Vector3(transform.eulerAngles.x, baseAngle, transform.eulerAngles.z);
                     }
                     else
                     {
@@ -267,8 +264,7 @@ void  Update (){
                 {
                     if (negAngle <= acceptanceAngle)
                     {
-                        Vector3 currentRotation = new Vector3(transform.eulerAngles.x, baseAngle, transform.eulerAngles.z);
-                        transform.eulerAngles = currentRotation;
+                        transform.eulerAngles = new Vector3(transform.eulerAngles.x, baseAngle, transform.eulerAngles.z);
                     }
                     else
                     {
@@ -306,8 +302,7 @@ void  Update (){
                 {
                     if (posAngle <= acceptanceAngle)
                     {
-                        Vector3 currentRotation = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, baseAngle);
-                        transform.eulerAngles = currentRotation;
+                        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, baseAngle);
                     }
                     else
                     {
@@ -318,8 +313,7 @@ void  Update (){
                 {
                     if (negAngle <= acceptanceAngle)
                     {
-                        Vector3 currentRotation = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, baseAngle);
-                        transform.eulerAngles = currentRotation;
+                        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, baseAngle);
                     }
                     else
                     {
