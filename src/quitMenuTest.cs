@@ -86,8 +86,8 @@ public class quitMenuTest : MonoBehaviour
 		// be displayed in.
 		float proportionHeight = (float)Screen.height / (float) imageBackground.height;
 		// Screen-to-texture ratios per axis. The smaller one keeps the image inside both axes. For
-		// example, a 1280x720 screen with a 512x256 image gives proportionHeight 2.8125 and proportionWidth 2.5, so 2.5 is
-		// used.
+		// example, a 1280x720 screen with a 512x256 image gives proportionHeight 2.8125 and
+		// proportionWidth 2.5, so 2.5 is used.
 		float proportionWidth = (float)Screen.width / (float) imageBackground.width;
 		
 		// now get the sizeY sizeX of the image accounting for
