@@ -160,14 +160,6 @@ public class PunchMyBossMenuControl : MonoBehaviour
 					AmbientSound.audio.clip=ThrowingAmbientSoundRandom[Random.Range(0,MaximalSound)];
 					AmbientSound.audio.Play();
 				}
-
-				// A "Throwing" round passes both of these checks, and the second assignment
-				// replaces the clip the first one has just started.
-				if(PlayerPrefs.GetString("GameType")=="Throwing")
-				{
-					AmbientSound.audio.clip=ThrowingAmbientSoundRandom[Random.Range(0,MaximalSound)];
-					AmbientSound.audio.Play();
-				}
 				if(PlayerPrefs.GetString("GameType")=="Mole")
 				{
 					AmbientSound.audio.clip=MoleAmbientSoundRandom[Random.Range(0,MaximalSound)];
