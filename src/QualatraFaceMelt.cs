@@ -398,17 +398,6 @@ public class QualatraFaceMelt : MonoBehaviour {
 			}
 		}
 
-		if(Has3DVisAVis){
-			PlayerAttack.SetActive(true);
-			if(MoleControled){
-				CameraToMove.transform.position = MoleCameraPosition.transform.position;
-				CameraToMove.transform.rotation = MoleCameraPosition.transform.rotation;
-				SpringHolder.SetActive(false);
-				Mole.SetActive(true);
-				MoleControl.SetActive(true);
-			}
-		}
-
 		EditButtons.SetActive(true);
 		UseButton.SetActive(false);
 		FirstDiscardButton.SetActive(false);
