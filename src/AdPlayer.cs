@@ -117,8 +117,6 @@ public class AdPlayer : MonoBehaviour {
 		
 		form = new WWWForm();
 		
-		GetComponentInChildren<ApplifierImpactMobile>().gameId = ApplifierGameId;
-		
 		if (adMobPublisherId == string.Empty)
 		{
 			Debug.LogWarning("NO adMobPublisherId in AdPlayer.cs Video ADS FOUND!!!! - Setting id to standard id.");
@@ -163,8 +161,8 @@ public class AdPlayer : MonoBehaviour {
 		{
 			Debug.LogWarning("NO ApplifierGameId in AdPlayer.cs Video ADS FOUND!!!! - Setting id to standard id.");
 			ApplifierGameId = "YOUR_APPLIFIER_GAME_ID";
-			GetComponentInChildren<ApplifierImpactMobile>().gameId = ApplifierGameId;
 		}
+		GetComponentInChildren<ApplifierImpactMobile>().gameId = ApplifierGameId;
 		if (YuMeDomainId == string.Empty)
 		{
 			Debug.LogWarning("NO YuMeDomainId in AdPlayer.cs Video ADS FOUND!!!! - Setting id to standard id.");
